@@ -1,0 +1,65 @@
+using UnityEngine;
+using Torvavan.Seldelio.Behaviours;
+using Torvavan.Seldelio;
+using Torvavan.Animators;
+
+/// <summary>
+/// Main-menu button for episode 1. It loads that level menu and slides the main menu out.
+/// </summary>
+public class ClickII : MenuClickBehaviour {
+	
+	public ScaleAnimator _scaleAnimator;
+	public ScaleAnimator ScaleAnimator {
+		get {
+			if (_scaleAnimator == null) _scaleAnimator = GetComponent<ScaleAnimator>();
+			return _scaleAnimator;
+		}
+	}
+	
+	public PositionAnimator _positionAnimator;
+	public PositionAnimator PositionAnimator {
+		get {
+			if (_positionAnimator == null) _positionAnimator = GetComponent<PositionAnimator>();
+			return _positionAnimator;
+		}
+	}
+	
+	public Anchored _anchored;
+	public Anchored Anchored {
+		get {
+			if (_anchored == null) _anchored = GetComponent<Anchored>();
+			return _anchored;
+		}
+	}
+	
+	public override void OnLeftClick() {
+		// Runs as a coroutine so the level menu can load while the main menu is animating out.
+		StartCoroutine(Get.MM().LevelMenu.LoadLevelMenu(1, false));
+
+		Get.MM().MoveMainMenuOut(false);
+		// The background fades to this button's pressed colour, which carries the episode colour
+		// into its level menu.
+		Get.MM().BackgroundColorAnimator.Play(0.6f, Get.BtnIIDown);
+	}
+	
+	public override void OnMiddleClick() {
+		// unused
+	}
+	
+	public override void OnRightClick() {
+		// unused
+	}
+
+	
+	public override void StateDown() {
+		GetComponent<Renderer>().material.SetColor("_Color", Get.BtnIIDown);
+	}
+	
+	public override void StateHover() {
+		GetComponent<Renderer>().material.SetColor("_Color", Get.BtnIIOver);
+	}
+	
+	public override void StateNormal() {
+		GetComponent<Renderer>().material.SetColor("_Color", Get.BtnIINorm);
+	}
+}

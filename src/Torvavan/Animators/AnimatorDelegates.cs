@@ -1,0 +1,14 @@
+namespace Torvavan.Animators {
+
+	/// <summary>
+	/// This has the same name as the Torvavan delegate; the widget code uses the Animators one
+	/// explicitly.
+	/// </summary>
+	public delegate void DoneCallback();
+
+	/// <summary>
+	/// Maps a time fraction to an eased progress value.
+	/// </summary>
+	public delegate float Easing(float t);
+
+}

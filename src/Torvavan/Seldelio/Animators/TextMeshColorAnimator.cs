@@ -1,0 +1,32 @@
+using Torvavan.Animators;
+using UnityEngine;
+namespace Torvavan.Seldelio.Animators
+{
+	
+	public class TextMeshColorAnimator : AbstractColorAnimator
+	{
+		private TextMesh _myMesh;
+		
+		/// <summary>
+		/// Cached on first use, so changing TargetGameObject later keeps the earlier TextMesh.
+		/// </summary>
+		public TextMesh MyMesh {
+			get {
+				if (_myMesh == null) {
+					_myMesh = TargetGameObject.GetComponent<TextMesh>();
+				}
+				return _myMesh;
+			}
+		}
+		
+		public override void UpdateColor(Color color)
+		{
+			MyMesh.color = color;
+		}
+		
+		public override Color GetCurrentColor()
+		{
+			return MyMesh.color;
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+using Torvavan.Hex;
+using Torvavan.Seldelio.Tutorials.Elements;
+
+namespace Torvavan.Seldelio.Tutorials
+{
+	public class Tutorial0101 : TutorialSlide {
+
+        public GameObject AnchorObject;
+        public TutorialElement Element;
+		
+        public override void Display()
+        {
+            // The element is anchored to the piece at cell (1, 3) of the current piece plane.
+            AnchorObject = Get.GM().CurrentPiecePlane.Get(1, 3).gameObject;
+            Element.Position(AnchorObject);
+            // The element is positioned in every state but only shown while playing.
+            if (Get.GM().InterfaceManager.State == GameInterfaceManager.GameState.Playing)
+            {
+                Element.Display();
+            }
+        }
+
+        public override void Hide()
+        {
+            Element.Hide();
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Torvavan.Animators;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Tutorials.Elements;
+using UnityEngine;
+
+public class TutorialSprite0104 : TutorialElement
+{
+	public Vector2 Center;
+
+	private SpriteColorAnimator _animator;
+	private SpriteColorAnimator SpriteColorAnimator {
+		get { return _animator ?? (_animator =  GetComponent<SpriteColorAnimator>()); }
+	}
+
+	public GameObject AnchoredToObject;
+
+	public override void Display() {
+		SpriteColorAnimator.Renderer.color = new Color(1, 1, 1, 0f);
+		GetComponent<Renderer>().enabled = true;
+		SpriteColorAnimator.Play(0.4f, new Color(1, 1, 1, 0.8f));
+	}
+
+	public override void Position(GameObject obj) {
+		AnchoredToObject = obj;
+
+		//Scale the square to match the board.
+		transform.localScale = new Vector3(transform.localScale.x*Get.GM().CurrentBoard.transform.localScale.x,
+			transform.localScale.y*Get.GM().CurrentBoard.transform.localScale.y,
+			1);
+
+		//Position the square to the correct spot.
+		//The actual width (from bottom edge, to top edge) of the image's sprite
+		Vector3 transparams = SpriteColorAnimator.Renderer.sprite.bounds.extents;
+
+		// Center 1 centres the sprite on the object; 0 shifts it by one full extent on that axis.
+		Vector3 pos = obj.transform.position + new Vector3(
+		                                           (transparams.x - Center.x*transparams.x)*transform.localScale.x,
+		                                           (transparams.y - Center.y*transparams.y)*transform.localScale.y,
+		                                           0);
+
+		pos.z = transform.position.z;
+
+		transform.position = pos;
+	}
+
+	public override void Hide() {
+		// Hiding fades alpha to zero over 0.4 seconds and leaves the renderer on.
+		SpriteColorAnimator.Play(0.4f, new Color(1, 1, 1, 0));
+	}
+}
