@@ -1,5 +1,4 @@
 using System;
-using Torvavan.Screens;
 using Torvavan;
 using Torvavan.Seldelio;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using Torvavan;
+using Seldelio = Torvavan.Seldelio;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using Torvavan;
+using Seldelio = Torvavan.Seldelio;
 using UnityEngine;
 
 /// <summary>

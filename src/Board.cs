@@ -35,8 +35,8 @@ public class Board : Torvavan.Hex.Grid {
         for (int y = 0; y < board.Height; ++y) {
             for (int x = 0; x < board.Width; ++x) {
 				// Cells marked None get no square object, so empty slots in the grid stay unset.
-				if (board.PieceList[x, y] != PieceType.None) {
-					GameObject boardSquare = Get.GM().PrefabBoardSquare;
+				if (board.PieceList[x, y] != PieceType._None) {
+					GameObject boardSquare = Torvavan.Seldelio.Get.GM().PrefabBoardSquare;
 					GameObject newGem = (GameObject)Instantiate(boardSquare,
 						this.GetPiecePosition(x, y), Quaternion.identity);
 					newGem.transform.parent = this.transform;
@@ -65,6 +65,6 @@ public class Board : Torvavan.Hex.Grid {
     public bool Set(Torvavan.Hex.XY xy, GameObject gameObj)
     {
         // Stores the square's BoardSquare component rather than the GameObject itself.
-        return base.Set(xy, Get.BoardSquare(gameObj));
+        return base.Set(xy, Torvavan.Seldelio.Get.BoardSquare(gameObj));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Torvavan;
+using Seldelio = Torvavan.Seldelio;
 using Torvavan.Hex;
 using Torvavan.Animators;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Torvavan;
-using Torvavan.Seldelio.Behaviours;
 using Torvavan.Animators;
 using Torvavan.Seldelio;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Torvavan.Seldelio.Behaviours;
 using Torvavan.Seldelio;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Torvavan;
 using Torvavan.Seldelio;
-using Torvavan.Seldelio.Behaviours;
 using Torvavan.Animators;
 
 /// <summary>

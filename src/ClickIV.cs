@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torvavan.Seldelio.Behaviours;
 using Torvavan.Seldelio;
 using Torvavan.Animators;
 

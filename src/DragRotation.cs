@@ -387,7 +387,7 @@ public class DragRotation : MonoBehaviour
                 ResourceManager.PieceNormalScale,
                 0.15f,
                 new Easing(Easings.OutQuintic),
-                new DoneCallback(Axis.FixZ)
+                new Torvavan.Animators.DoneCallback(Axis.FixZ)
             );
             Shadow.SetPosition(new Vector3(
                     Axis.transform.position.x,
@@ -400,14 +400,14 @@ public class DragRotation : MonoBehaviour
                 ResourceManager.ShadowNormalScale,
                 0.14f,
                 new Easing(Easings.OutQuintic),
-                new DoneCallback(Shadow.Hide)
+                new Torvavan.Animators.DoneCallback(Shadow.Hide)
             );
             
             Axis.RotationAnimator.PlayBy(
                 0.16f,
                 angle,
                 new Easing(Easings.OutQuintic),
-                new DoneCallback(Get.GM().DragAnimationDone)
+                new Torvavan.Animators.DoneCallback(Get.GM().DragAnimationDone)
             );
 
             for (int i = 0; i < nbrs.Length; i++)

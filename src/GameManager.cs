@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Torvavan.Hex;
-using Torvavan.Hexact;
 using Torvavan.Animators;
 using Assets.Torvavan.Seldelio;
 using Torvavan.Seldelio;

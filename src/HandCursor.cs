@@ -1,9 +1,6 @@
 using UnityEngine;
 using Torvavan;
-using Torvavan.Screens;
 using Torvavan.Animators;
-using Torvavan.Numbers;
-using Torvavan.DialogControllers;
 using Torvavan.Seldelio;
 
 /// <summary>
@@ -50,7 +47,7 @@ public class HandCursor : MonoBehaviour
         if (PlatformManager.IsDesktop)
         {
             // The system pointer is hidden so only the sprite cursor shows.
-            Cursor.visible = false;
+            UnityEngine.Cursor.visible = false;
             SetCursorSize();
         }
         else

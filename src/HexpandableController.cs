@@ -1,7 +1,6 @@
 using UnityEngine;
 using Torvavan;
 using Torvavan.Animators;
-using Torvavan.Numbers;
 using Torvavan.Seldelio;
 
 public class HexpandableController : MonoBehaviour

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Torvavan.DialogControllers;
 
 /// <summary>
 /// Passes pointer events from this object's collider to the widget, so a child collider can drive

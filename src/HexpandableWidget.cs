@@ -1,7 +1,6 @@
 using UnityEngine;
 using Torvavan;
 using Torvavan.Animators;
-using Torvavan.Numbers;
 
 /// <summary>
 /// A hexagon button made of frame, background and shadow layers that expands and contracts, with

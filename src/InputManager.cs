@@ -1,7 +1,4 @@
 using UnityEngine;
-using Torvavan.ActionControllers;
-using Torvavan.Numbers;
-using Torvavan.Screens;
 
 public class InputManager : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using Torvavan;
 using Torvavan.Animators;
-using Torvavan.Seldelio.Entities;
 using UnityEngine;
 using Torvavan.Seldelio;
 using Torvavan.Audio;
@@ -124,7 +123,7 @@ public class MusicManager : MonoBehaviour
 		VolumeAnimator.Play(duration, 1f, new Easing(Easings.OutQuintic), delay);
 		
 		// Play runs only after the delay, so the fade and playback start together.
-		Delayer.DelayedCall(delay, new DoneCallback(Play));
+		Delayer.DelayedCall(delay, new Torvavan.DoneCallback(Play));
 	}
 	
 	public void FadeOut(float duration = 1f, float delay = 0.0f)

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Torvavan.Animators;
-using Torvavan.Seldelio.Gestures;
 
 public class PreScrambleStar : MonoBehaviour {
 	public Sprite StarEmpty;

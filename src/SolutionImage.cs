@@ -1,6 +1,5 @@
 using UnityEngine;
 using Torvavan.Seldelio;
-using Boomlagoon.JSON;
 
 public class SolutionImage : MonoBehaviour
 {

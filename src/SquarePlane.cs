@@ -44,7 +44,7 @@ public class SquarePlane : Grid
 		{
 		    for(int x = 0; x < this.LoadedBoard.Width; x++)
 			{
-				if (this.LoadedBoard.PieceList[x, y] != PieceType.None)
+				if (this.LoadedBoard.PieceList[x, y] != PieceType._None)
 				{
 				    Piece p = (Piece) this.Get(x, y);
                     if (p.Type != LoadedBoard.PieceList[x, y])
@@ -87,7 +87,7 @@ public class SquarePlane : Grid
 		{
             for(int x = 0; x < board.Width; x++)
 			{
-				if (board.PieceList[x, y] != PieceType.None)
+				if (board.PieceList[x, y] != PieceType._None)
 				{
 				    GameObject s = (GameObject) Instantiate(Torvavan.Seldelio.Get.GM().PrefabElement, CalcPos(x, y), Quaternion.identity);
 					s.transform.parent = transform;

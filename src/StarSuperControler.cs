@@ -1,5 +1,4 @@
 using Torvavan;
-using Boomlagoon.JSON;
 using Assets.Torvavan.Seldelio;
 using UnityEngine;
 using Torvavan.Animators;

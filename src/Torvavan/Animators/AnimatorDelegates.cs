@@ -6,9 +6,4 @@ namespace Torvavan.Animators {
 	/// </summary>
 	public delegate void DoneCallback();
 
-	/// <summary>
-	/// Maps a time fraction to an eased progress value.
-	/// </summary>
-	public delegate float Easing(float t);
-
 }

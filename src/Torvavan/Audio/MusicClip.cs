@@ -7,7 +7,7 @@ namespace Torvavan.Audio
 	/// gaps; call GetInfo after Clip is set.
 	/// </summary>
 	[Serializable]
-	public class MusicClip : IMusicCompositionPart
+	public class MusicClip
 	{
 		public AudioClip Clip;
 		public int Samples;

@@ -1,5 +1,4 @@
 using Torvavan.Seldelio;
-using Torvavan.Seldelio.Entities;
 using SimpleJSON;
 using UnityEngine;
 namespace Torvavan.Audio

@@ -2,8 +2,6 @@ using UnityEngine;
 using Torvavan.Hex;
 using Torvavan.Seldelio.Models;
 using System;
-using Torvavan.Seldelio.Controllers;
-using Torvavan.Seldelio.Behaviours;
 
 namespace Torvavan.Seldelio {
 	/// <summary>

@@ -50,6 +50,7 @@ namespace Torvavan.Seldelio {
 		public static Color BackgroundWin = new Color(0.49f, 0.816f, 0.153f);
 
 		public static float DEFAULT_RADIUS = 34;
+		public static float SIN_60 = 0.8660254f;
 
 		// VERSION
 		public static string APP_VERSION = "1.2.2";
@@ -304,7 +305,7 @@ namespace Torvavan.Seldelio {
 		}
 
 
-		public static SquarePlane SquarePlane(GameObject gameObject) {
+		public static SquarePlane SquarePlane(this GameObject gameObject) {
 			return gameObject.GetComponent("SquarePlane") as SquarePlane;
 		}
 
@@ -312,7 +313,7 @@ namespace Torvavan.Seldelio {
 			return SquarePlane(gameObjectComponent.gameObject);
 		}
 
-		public static Board Board(GameObject gameObject) {
+		public static Board Board(this GameObject gameObject) {
 			return gameObject.GetComponent("Board") as Board;
 		}
 

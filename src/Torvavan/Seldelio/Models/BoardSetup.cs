@@ -89,9 +89,9 @@ namespace Torvavan.Seldelio.Models
             {
                 for (int x = 0; x < Width; ++x)
                 {
-                    if (PieceList[x, y] != PieceType.None)
+                    if (PieceList[x, y] != PieceType._None)
                     {
-                        if ((PieceList[x, y] & PieceType.Hole) > 0)
+                        if ((PieceList[x, y] & PieceType._Axis) > 0)
                         {
                             ++this.Axes;
                         }
@@ -117,7 +117,7 @@ namespace Torvavan.Seldelio.Models
             {
                 for (int x = 0; x < Width; ++x)
                 {
-                    if (PieceList[x, y] != PieceType.None)
+                    if (PieceList[x, y] != PieceType._None)
                     {
                         // Only non-empty cells are written as x, y, type triples. Cells left out
                         // read back as None, because a new array starts zeroed.
@@ -131,7 +131,7 @@ namespace Torvavan.Seldelio.Models
                 List<string> axesList = new List<string>();
                 foreach (XY axis in this.LockedAxes)
                 {
-                    axesList.Add(string.Format("[{0}, {1}]", axis.X, axis.Y));
+                    axesList.Add(string.Format("{0}, {1}", axis.X, axis.Y));
                 }
                 // Produces nested arrays such as [[1, 2],[3, 4]]. A null or empty list is written
                 // as [] and reads back as null.
@@ -143,7 +143,7 @@ namespace Torvavan.Seldelio.Models
                 List<string> rulesList = new List<string>();
                 foreach (XY axis in this.ScramblingRules)
                 {
-                    rulesList.Add(string.Format("[{0}, {1}]", axis.X, axis.Y));
+                    rulesList.Add(string.Format("{0}, {1}", axis.X, axis.Y));
                 }
                 scramblingRules = string.Format("[\n\t\t[{0}]\n\t]", string.Join("],\n\t\t[", rulesList.ToArray()));
             }

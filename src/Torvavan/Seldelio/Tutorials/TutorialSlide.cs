@@ -1,6 +1,5 @@
 using UnityEngine;
 using Torvavan.Seldelio;
-using Torvavan.Seldelio.Experiments;
 using Torvavan.Seldelio.Tutorials.Elements;
 
 namespace Torvavan.Seldelio.Tutorials

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Boot
+{
+	/// <summary>
+	/// The registry of what Unity's scene and prefab files would create: each scene name and prefab
+	/// path is tied to the builder that makes its objects.
+	/// </summary>
+	public static class Scenes
+	{
+		public static void Register()
+		{
+		}
+	}
+}
