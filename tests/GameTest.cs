@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Torvavan.Seldelio;
+using UnityEngine;
+
+/// <summary>
+/// Base of the tests that go through the real start: a fresh engine, the scenes registered as Main
+/// does, Globals as at start, player prefs in a temporary file and the printed lines captured.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    private static readonly Dictionary<FieldInfo, object> globalsAtStart = typeof(Globals)
+        .GetFields(BindingFlags.Public | BindingFlags.Static).ToDictionary(f => f, f => f.GetValue(null));
+
+    protected readonly string Prefs = Path.GetTempFileName();
+    protected readonly StringWriter Output = new StringWriter();
+
+    protected GameTest()
+    {
+        foreach (var pair in globalsAtStart) pair.Key.SetValue(null, pair.Value);
+        PlayerPrefs.FilePath = Prefs;
+        Resources.Root = Path.Combine(RepoRoot, "Assets", "Resources");
+        Resources.UnloadAll();
+        Engine.Reset();
+        Engine.Out = Output;
+        UnityEngine.Random.seed = 1;
+        Boot.Scenes.Register();
+    }
+
+    public static string RepoRoot
+    {
+        get
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "HexPuzzle.slnx"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+    }
+
+    /// <summary>Runs typed commands, as a player would type them.</summary>
+    protected void Type(params string[] commands)
+    {
+        foreach (var command in commands) Engine.Command(command);
+    }
+
+    protected static GameObject Find(string name) { return GameObject.Find(name); }
+
+    public virtual void Dispose()
+    {
+        Engine.Reset();
+        Engine.Out = Console.Out;
+        PlayerPrefs.FilePath = "PlayerPrefs.txt";
+        File.Delete(Prefs);
+    }
+}
