@@ -10,6 +10,8 @@ namespace Boot
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene("main_scene", MainScene.Build);
+			Resources.Register("Prefabs/PSingleStarburst", MainScene.Starburst);
 		}
 	}
 }
