@@ -10,6 +10,7 @@ namespace Boot
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene("main_menu", MainMenuScene.Build);
 		}
 	}
 }

@@ -492,10 +492,12 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get { return 1f / 60f; } }
-        public static float fixedDeltaTime { get { return deltaTime; } }
+        /// <summary>FixedUpdate runs at its own 0.02 s step, as in the engine.</summary>
+        public static float fixedDeltaTime { get { return 0.02f; } }
+        public static float fixedTime { get; internal set; }
         public static int frameCount { get; private set; }
         internal static void Advance() { frameCount++; time = frameCount * deltaTime; }
-        internal static void Reset() { frameCount = 0; time = 0; }
+        internal static void Reset() { frameCount = 0; time = 0; fixedTime = 0; }
     }
 
     public struct Resolution { public int width, height, refreshRate; }

@@ -341,7 +341,11 @@ namespace UnityEngine
                     SendMessage(b, "Start");
                 }
             }
-            Broadcast("FixedUpdate");
+            while (Time.fixedTime <= Time.time + 1e-4f)
+            {
+                Broadcast("FixedUpdate");
+                Time.fixedTime += Time.fixedDeltaTime;
+            }
             MouseMessages();
             Broadcast("Update");
             StepCoroutines();
