@@ -71,7 +71,7 @@ namespace UnityEngine
         public int sortingOrder;
         public string sortingLayerName = "Default";
         public Material sharedMaterial = new Material();
-        private bool ownMaterial;
+        [NonSerialized] private bool ownMaterial;
 
         /// <summary>The renderer's own copy of its shared material, made on first use.</summary>
         public Material material
