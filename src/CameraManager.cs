@@ -253,11 +253,11 @@ public class CameraManager : MonoBehaviour
 			center.y = CameraBounding.y + CameraBounding.height - Camera.main.orthographicSize;
 		}
 		
-		// A positive duration or delay only raises IsPanAnimating and leaves the camera where it
-		// is.
+		// A positive duration or delay glides the camera there; otherwise it moves at once.
 		if (duration > 0 || delay > 0)
 		{
 			IsPanAnimating = true;
+			StartCoroutine(SmoothPanTo(center, duration, delay));
 		}
 		else
 		{
@@ -277,6 +277,27 @@ public class CameraManager : MonoBehaviour
 	public void PanAnimDone ()
 	{
 		IsPanAnimating = false;
+	}
+
+	IEnumerator SmoothPanTo(Vector2 center, float duration, float delay)
+	{
+		if (delay > 0.0f)
+		{
+			yield return new WaitForSeconds(delay);
+		}
+		Vector2 start = Camera.main.transform.position;
+		float endTime = Time.time + duration;
+		// A later PanTo clears IsPanAnimating, which stops this one where it is.
+		while (IsPanAnimating && Time.time < endTime)
+		{
+			PanAnimUpdate(Vector2.Lerp(center, start, (endTime - Time.time) / duration));
+			yield return null;
+		}
+		if (IsPanAnimating)
+		{
+			PanAnimUpdate(center);
+			PanAnimDone();
+		}
 	}
 	
 	#endregion
@@ -331,6 +352,16 @@ public class CameraManager : MonoBehaviour
 		                          CameraWidth*CurrentZoom, CameraHeight*CurrentZoom);
 		foreach (Zoomable z in ZoomableList)
 		{
+		}
+		if (duration > 0 || delay > 0)
+		{
+			// The animation starts from the zoom the camera shows now.
+			CurrentZoom = OriginalSize / Camera.main.orthographicSize;
+			StartCoroutine(SmoothZoomTo(zoom, center, duration, delay));
+		}
+		else
+		{
+			SetToCurrentZoom();
 		}
 	}
 	#endregion
