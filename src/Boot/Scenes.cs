@@ -10,6 +10,7 @@ namespace Boot
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene("main_menu", MainMenuScene.Build);
 			Engine.RegisterScene("main_scene", MainScene.Build);
 			Resources.Register("Prefabs/PSingleStarburst", MainScene.Starburst);
 		}
