@@ -230,8 +230,8 @@ public class SquarePlane : Grid
 
             if (direction != lastDirection)
             {
-                // Range(0, 1) on ints always returns 0, so this is always true.
-                scrambleRotation = UnityEngine.Random.Range(0, 1) == 0;
+                // A coin toss: Range on ints leaves out its maximum, so (0, 2) gives 0 or 1.
+                scrambleRotation = UnityEngine.Random.Range(0, 2) == 0;
             }
 
             {
