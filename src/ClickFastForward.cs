@@ -87,12 +87,12 @@ public class ClickFastForward : MenuClickBehaviour {
 
 	
 	/// <summary>
-	/// The action depends on the game state: during play it fast-forwards the board, and before the
+	/// The action depends on the game state: during the intro it fast-forwards the board, and in the
 	/// scramble it flags a skip. In any other state the click only hides the button.
 	/// </summary>
 	public override void OnLeftClick () {
 		if (!this.Button.IsDisabled) {
-			if (Get.GM().InterfaceManager.State == GameInterfaceManager.GameState.Playing) {
+			if (Get.GM().InterfaceManager.State == GameInterfaceManager.GameState.Intro) {
 				Get.GM().InterfaceManager.BoardController.FastForward();
 				Get.GM().InterfaceManager._QuickFlash();
 			} else if (Get.GM().InterfaceManager.State == GameInterfaceManager.GameState.PreScramble) {
