@@ -233,8 +233,8 @@ public class GameManager : MonoBehaviour {
 						counterClockwise = true;
 					}
 					Piece piece = (Piece)plane.Get(xy);
-					// Each scripted click starts 0.1 later than the last, capped at 1. For
-					// example, the 12th click and every one after it start at 1.
+					// Despite its name, delay is the turn's speed (its length in seconds), as in
+					// RandomRotate: each turn is 0.1 slower than the last, 1 from the 10th on.
 					if (delay > 1) delay = 1;
 					QueueClick(piece, counterClockwise, delay);
 					delay += 0.1f;
@@ -294,10 +294,12 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void WinCheck() {
+		// IsWin counts the wrong places afresh, so it runs before they are read.
+		bool isWin = CurrentPiecePlane.IsWin();
 		int correctPieces = CurrentPiecePlane.LoadedBoard.Pieces - CurrentPiecePlane.WrongPlaces;
 		// Pieces is used as a divisor, so a board with zero pieces would give a NaN ratio.
 		float ratio = (float)correctPieces / CurrentPiecePlane.LoadedBoard.Pieces;
-		if (CurrentPiecePlane.IsWin()) {
+		if (isWin) {
             InterfaceManager.SuperController.TickPercent(100);
 			OnGameWin();
 		} else {
