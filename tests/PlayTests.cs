@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Assets.Torvavan.Seldelio;
+using Torvavan.Hex;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Models;
+using UnityEngine;
+using Xunit;
+using State = GameInterfaceManager.GameState;
+
+public class PlayTests : GameTest
+{
+    [Fact]
+    public void ALevelIsPlayedToTheWinItsStarSavedAndTheNextLevelOffered()
+    {
+        Start(0, 0);
+        UntilPreScramble();
+        // 0101 scrambles by one clockwise turn of its axis at (1, 3): four of its six pieces move.
+        Assert.Equal(new[] { "1,3 cw" }, Scramble());
+        Assert.Equal(4, Plane.WrongPlaces);
+
+        // The piece now at the axis's lower right goes back up one place, counter-clockwise.
+        DragRing(new XY(2, 3), new XY(2, 4));
+        Type("wait 6");
+
+        Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
+        Assert.Equal("100%", ZenText);
+        Assert.All(new[] { "btn_scramble", "btn_restart", "btn_back" }, name => Assert.True(Shown(name)));
+        Assert.Equal(Stars.First, new LevelScore(0, 0).Stars);
+        Assert.Contains("lvl0000\t" + (1 << 28 | LevelScore.NO_VALUE << 16 | LevelScore.NO_VALUE), File.ReadAllText(Prefs));
+
+        Type("click btn_scramble", "wait 1");
+        Assert.Equal("0102", Globals.CurrentLevel);
+        Assert.Equal(State.Intro, GM.InterfaceManager.State);
+        Assert.Equal(13, Plane.GetComponentsInChildren<Piece>().Length);
+    }
+
+    [Fact]
+    public void ThePauseMenuResumesMutesAndRestartsAndEscapeBeforeTheScrambleLeaves()
+    {
+        Start(0, 0);
+        UntilPreScramble();
+        Scramble();
+
+        Type("wait 2", "click btn_scramble", "wait 1");
+        Assert.Equal(State.PauseMenu, GM.InterfaceManager.State);
+        Assert.True(GM.IsPaused);
+        Assert.All(new[] { "btn_back", "btn_restart", "btn_music", "btn_sound" }, name => Assert.True(Shown(name)));
+        Assert.Equal("33%", ZenText);
+
+        Type("key Escape", "wait 1");
+        Assert.Equal(State.Playing, GM.InterfaceManager.State);
+        Assert.False(GM.IsPaused);
+        Assert.False(Shown("btn_music"));
+
+        Type("key Escape", "wait 1", "click btn_music", "wait 1");
+        Assert.Equal(State.PauseMenu, GM.InterfaceManager.State);
+        Assert.True(Globals.IsMusicMute);
+        Assert.False(GM.MusicManager.Playing);
+        Assert.Equal(1, PlayerPrefs.GetInt("sound_settings"));
+
+        Type("click btn_restart", "wait 1");
+        Assert.Equal(State.Intro, GM.InterfaceManager.State);
+        Assert.Equal("0101", Globals.CurrentLevel);
+        UntilPreScramble();
+        Type("key Escape", "wait 1");
+        Assert.Equal("main_menu", Engine.SceneName);
+    }
+
+    [Fact]
+    public void ScramblingRulesTurnNegativeOnesCounterClockwiseAndTheZenTrackerCountsRightPieces()
+    {
+        Start(0, 1);
+        UntilPreScramble();
+        Assert.Equal(new[] { "3,2 ccw", "1,1 cw" }, Scramble());
+        Assert.Equal(3, Plane.WrongPlaces);
+
+        // Undone in turn: the ring of (1, 1) back counter-clockwise, from its lower left down.
+        DragRing(new XY(0, 1), new XY(1, 0));
+        Type("wait 1");
+        Assert.Equal(State.Playing, GM.InterfaceManager.State);
+        Assert.Equal(2, Plane.WrongPlaces);
+        Assert.Equal("81%", ZenText);
+
+        // Then the ring of (3, 2) clockwise, from its lower right down.
+        DragRing(new XY(4, 2), new XY(3, 1));
+        Type("wait 1");
+        Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
+        Assert.Equal(2, Plane.Moves);
+    }
+
+    [Fact]
+    public void ScramblingRulesShortOfTheScrambleMovesAreToppedUpWithRandomTurnsBothWays()
+    {
+        Start(0, 1);
+        UntilPreScramble();
+        Plane.LoadedBoard.ScrambleMoves = 12;
+
+        var turns = Scramble();
+
+        Assert.Equal(12, turns.Count);
+        Assert.Equal(new[] { "3,2 ccw", "1,1 cw" }, turns.Take(2));
+        // A coin is tossed for the direction whenever the turning axis changes, so clockwise turns
+        // still come after a counter-clockwise one.
+        var random = turns.Skip(2).ToList();
+        var ccw = random.FindIndex(turn => turn.EndsWith(" ccw"));
+        Assert.True(ccw >= 0);
+        Assert.Contains(random.Skip(ccw), turn => turn.EndsWith(" cw"));
+    }
+
+    [Fact]
+    public void HardModeStarsGoToTimeAndMovesWithinParAndFewerMovesAreSaved()
+    {
+        Globals.IsHardMode = true;
+        new LevelScore(0, 0) { Moves = 2 }.SaveScore();
+        Start(0, 0);
+        UntilPreScramble();
+        Scramble();
+
+        DragRing(new XY(2, 3), new XY(2, 4));
+        Type("wait 6");
+
+        Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
+        Assert.Equal("1", GM.InterfaceManager.SuperController.SmartController.WidgetController.ValueController.TextMesh.text);
+        var score = new LevelScore(0, 0);
+        Assert.Equal(Stars.All, score.Stars);
+        Assert.Equal(1, score.Moves);
+        Assert.InRange(score.Seconds, 0, 2);
+        Assert.True(Globals.IsQuickTutorialSolved);
+    }
+
+    [Fact]
+    public void FastForwardSkipsTheIntro()
+    {
+        PlayerPrefs.SetInt("sound_settings", 8);
+        Start(0, 1);
+        Type("wait 1", "click btn_fast_forward");
+        Assert.Equal(State.PreScramble, GM.InterfaceManager.State);
+        Assert.All(Plane.GetComponentsInChildren<Piece>(), piece => Assert.Equal(Vector3.one, piece.transform.localScale));
+    }
+
+    private static GameManager GM { get { return Get.GM(); } }
+    private static SquarePlane Plane { get { return Get.GM().CurrentPiecePlane; } }
+    private static string ZenText { get { return GM.InterfaceManager.SuperController.ZenController.WidgetController.ValueController.TextMesh.text; } }
+
+    private static bool Shown(string name)
+    {
+        return Find(name).GetComponent<Renderer>().enabled && Find(name).GetComponent<Collider>().enabled;
+    }
+
+    /// <summary>Chooses a level as the level grid's ClickLevel does, and opens the main_scene.</summary>
+    private static void Start(int episode, int level)
+    {
+        Globals.CurrentEpisodeIndex = episode;
+        Globals.CurrentLevelIndex = level;
+        Globals.CurrentLevel = Get.Levels[episode, level];
+        Globals.CurrentLevelScore = new LevelScore(episode, level);
+        Engine.LoadScene("main_scene");
+    }
+
+    /// <summary>Waits out the intro, until the scramble button takes clicks.</summary>
+    private void UntilPreScramble()
+    {
+        for (var i = 0; i < 60 && !(GM.InterfaceManager.State == State.PreScramble && GM.ListeningForKeys); i++) Type("wait 0.5");
+    }
+
+    /// <summary>Clicks scramble and runs the frames until play starts, noting each axis turn: an axis's
+    /// Loops goes one up for a counter-clockwise turn and one down for a clockwise one (and by sixes
+    /// when the positions are resynced).</summary>
+    private List<string> Scramble()
+    {
+        var axes = Plane.GetComponentsInChildren<Piece>().Where(p => p.IsAxis).ToDictionary(p => p, p => p.Loops);
+        var turns = new List<string>();
+        Type("click btn_scramble");
+        for (var frame = 0; frame < 2000 && GM.InterfaceManager.State != State.Playing; frame++)
+        {
+            foreach (var axis in axes.Keys.ToList())
+            {
+                var step = ((axis.Loops - axes[axis]) % 6 + 6) % 6;
+                if (step != 0) turns.Add(string.Format("{0},{1} {2}", axis.XY.X, axis.XY.Y, step == 1 ? "ccw" : "cw"));
+                axes[axis] = axis.Loops;
+            }
+            Engine.Frame();
+        }
+        return turns;
+    }
+
+    /// <summary>Drags the piece in one place of a ring onto the board square of another place.</summary>
+    private void DragRing(XY from, XY to)
+    {
+        var target = GM.CurrentBoard.Get(to).transform.position;
+        Type(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", Plane.Get(from).name, target.x, target.y));
+    }
+}
