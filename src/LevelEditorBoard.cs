@@ -122,8 +122,8 @@ public class LevelEditorBoard : Grid {
 					foreach (LevelEditorSquare gridObj in neighbors) {
 						Common.P("gridObj = {0}", gridObj);
 
-						// Set neighbors and self 
-						if (gridObj != null) {
+						// Set neighbors and self; an axis beside it keeps its own colour
+						if (gridObj != null && (gridObj.Type & PieceType._Axis) == 0) {
 							// XOR with _Axis strips the axis flag, giving the plain colour that is
 							// ORed into each neighbour, so neighbours of two axes combine colours.
 							gridObj.Type |= (squareGameObj.Type ^ PieceType._Axis);

@@ -44,14 +44,15 @@ public class LevelEditorManager : MonoBehaviour {
 	public void SaveBoard(string levelName, bool overWrite = false) {
 
 		// Moves the design to the corner first, so the saved size and piece indexes start at (0,
-		// 0).
+		// 0). The shift of a design starting in an odd column leaves an empty last column and may
+		// move a row, so a second pass measures it again.
+		NormalizePosition();
 		XY normalizedXY = NormalizePosition();
 
 		BoardSetup board = new BoardSetup(normalizedXY.X, normalizedXY.Y, 1f, 0);
 		board.Name = levelName;
 
-		// Copies the whole 19x13 grid, so the BoardSetup piece list must be at least that large,
-		// not just width by height.
+		// Copies the whole 19x13 grid; once normalised, every piece lies within width by height.
 		for (int x = 0; x < CurrentBoard.Width; x++) {
 			for (int y = 0; y < CurrentBoard.Height; y++) {
 				PieceType type = ((LevelEditorSquare)CurrentBoard.ObjectList[x, y]).Type;
@@ -65,14 +66,14 @@ public class LevelEditorManager : MonoBehaviour {
 
 
 		// Write to asset files
-		string fileName = string.Format("Assets/Resources/Levels/{0}.bytes", levelName);
+		string fileName = string.Format("Assets/Resources/Levels/{0}.json.bytes", levelName);
 		
 		// Without overwrite, an existing file is left as is and only a message is logged.
 		if (ResourceManager.FileExists(fileName) && !overWrite) {
 			Common.P("ERROR: File already exists {0}... use 'Overwrite Level' to overwrite", fileName);
 
 		} else {
-			ResourceManager.WriteToAsset(board.ToJSON(), string.Format("Levels/{0}", levelName), true);
+			ResourceManager.WriteToAsset(board.ToJSON(), string.Format("Levels/{0}.json", levelName), true);
 			Common.P("OK: File writter: {0}", fileName);
 		}
 

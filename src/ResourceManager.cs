@@ -117,7 +117,7 @@ public class ResourceManager : MonoBehaviour
 
     public static bool FileExists(string fileName)
     {
-        return true;
+        return File.Exists(fileName);
     }
 
     public static void WriteToAsset(object objectToSave, string fileName, bool text = false)

@@ -10,6 +10,8 @@ namespace Boot
 	{
 		public static void Register()
 		{
+			Engine.RegisterScene("level_editor", LevelEditorScene.Build);
+			Resources.Register("Materials/EditorSquare", LevelEditorScene.SquareMaterial);
 		}
 	}
 }

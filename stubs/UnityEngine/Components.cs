@@ -85,7 +85,7 @@ namespace UnityEngine
                 }
                 return sharedMaterial;
             }
-            set { sharedMaterial = value; ownMaterial = true; }
+            set { sharedMaterial = value; ownMaterial = false; } // the next get gives this renderer its own copy, as in the engine
         }
 
         public virtual Color DrawnColor() { return sharedMaterial == null ? Color.white : sharedMaterial.color; }

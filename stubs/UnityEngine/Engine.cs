@@ -204,7 +204,7 @@ namespace UnityEngine
                 var clone = (Object)CopyObject(original);
                 return clone;
             }
-            var map = new Dictionary<object, object>();
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var root = CopyTree(source, null, map);
             foreach (var pair in map.ToList())
             {
@@ -219,7 +219,7 @@ namespace UnityEngine
         private static object CopyObject(object original)
         {
             var copy = Activator.CreateInstance(original.GetType(), true);
-            CopyFields(original, copy, new Dictionary<object, object>());
+            CopyFields(original, copy, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
             return copy;
         }
 
@@ -286,7 +286,9 @@ namespace UnityEngine
             }
             if (!(value is Object) && type.IsClass && type != typeof(string) && type.IsSerializable && !IsEngineType(type))
             {
-                var copy = Activator.CreateInstance(type, true);
+                // A class with no parameterless constructor (XY) is made without one, as the engine's serializer does.
+                var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                    ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 map[value] = copy;
                 CopyFields(value, copy, map);
                 return copy;

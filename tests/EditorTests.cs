@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Assets.Torvavan.Seldelio;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Models;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The level editor through the real start, saving into a temporary Assets/Resources/Levels that is
+/// both the working directory's and the engine's resource root.
+/// </summary>
+public class EditorTests : GameTest
+{
+    private readonly string dir = Directory.CreateTempSubdirectory().FullName;
+    private readonly string cwd = Directory.GetCurrentDirectory();
+    private readonly string root = Resources.Root;
+
+    public EditorTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "Assets", "Resources", "Levels"));
+        Directory.SetCurrentDirectory(dir);
+        Resources.Root = Path.Combine(dir, "Assets", "Resources");
+        Engine.LoadScene("level_editor");
+        Type("wait 0.1");
+    }
+
+    public override void Dispose()
+    {
+        base.Dispose();
+        Directory.SetCurrentDirectory(cwd);
+        Resources.Root = root;
+        Resources.UnloadAll();
+        Directory.Delete(dir, true);
+    }
+
+    private static string Level(string name) { return Path.Combine("Assets", "Resources", "Levels", name + ".json.bytes"); }
+
+    private static PieceType Square(int x, int y) { return Find("hexsquare_x" + x + "_y" + y).GetComponent<LevelEditorSquare>().Type; }
+
+    private static SortedDictionary<string, PieceType> Pieces()
+    {
+        return new SortedDictionary<string, PieceType>(Engine.SceneObjects().Select(go => go.GetComponent<LevelEditorSquare>())
+            .Where(s => s != null && s.Type != PieceType._None).ToDictionary(s => s.gameObject.name, s => s.Type));
+    }
+
+    [Fact]
+    public void APaintedLevelIsSavedAndLoadsIntoAFreshEditor()
+    {
+        // A red axis in an even column (its ring starts in an odd one) and a yellow axis sharing two pieces.
+        Type("click hexsquare_x4_y5", "click hexsquare_x5_y6", "click hexsquare_x5_y6", "type mylevel", "gui Save Level");
+        var saved = Pieces();
+
+        Engine.LoadScene("level_editor");
+        Type("wait 0.1", "type mylevel", "gui Load Level");
+
+        Assert.Equal(saved, Pieces());
+        Assert.Equal(12, saved.Count);
+        // Moved to the corner with its hex shape kept, and saved at its own size.
+        Assert.Equal(PieceType.RedAxis, Square(1, 1));
+        Assert.Equal(PieceType.YellowAxis, Square(2, 3));
+        Assert.Equal(PieceType.Orange, Square(2, 2));
+        Assert.Equal(PieceType.Orange, Square(1, 2));
+        var board = BoardSetup.FromJSON(File.ReadAllText(Level("mylevel")));
+        Assert.Equal(new[] { 4, 5 }, new[] { board.Width, board.Height });
+    }
+
+    [Fact]
+    public void SaveLevelLeavesAnExistingLevelAsItWas()
+    {
+        File.WriteAllText(Level("mine"), "kept");
+        Type("click hexsquare_x4_y5", "type mine", "gui Save Level");
+
+        Assert.Equal("kept", File.ReadAllText(Level("mine")));
+        Assert.Contains("use 'Overwrite Level'", Output.ToString());
+
+        Type("gui Overwrite Level");
+        Assert.Equal(PieceType.RedAxis, BoardSetup.FromJSON(File.ReadAllText(Level("mine"))).PieceList[1, 1]);
+    }
+
+    [Fact]
+    public void TestPlaysTheLevelInTheMainSceneWithoutKeepingAScore()
+    {
+        string level = null;
+        var testing = false;
+        Engine.RegisterScene("main_scene", () => { level = Globals.CurrentLevel; testing = Globals.IsTesting; });
+
+        Type("type mine", "gui Test");
+
+        Assert.Equal("main_scene", Engine.SceneName);
+        Assert.Equal("mine", level);
+        Assert.True(testing);
+    }
+
+    [Fact]
+    public void AxesSideBySideKeepTheirOwnColours()
+    {
+        File.WriteAllText(Level("pair"), "{\"Version\": 6, \"Width\": 3, \"Height\": 2, \"PieceList\": [[1, 1, 9], [2, 1, 12]]}");
+        Type("type pair", "gui Load Level", "click hexsquare_x10_y8");
+
+        Assert.Equal(PieceType.RedAxis, Square(1, 1));
+        Assert.Equal(PieceType.BlueAxis, Square(2, 1));
+        Assert.Equal(PieceType.Purple, Square(2, 2));
+    }
+}
