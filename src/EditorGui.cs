@@ -11,6 +11,10 @@ public class EditorGui : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		// Opened directly, the editor has chosen no episode: the game scene that Test and Screenshot
+		// open colours by one and shows a score, which a test never saves.
+		Globals.CurrentEpisodeIndex = 0;
+		Globals.CurrentLevelScore = new Torvavan.Seldelio.Models.LevelScore(0, Globals.CurrentLevelIndex);
 		// Load previous test level 
 		if (Globals.CurrentLevel != string.Empty) {
 			// Keeps the name of the level just tested so it reappears in the text field.

@@ -84,13 +84,21 @@ public class EditorTests : GameTest
     {
         string level = null;
         var testing = false;
-        Engine.RegisterScene("main_scene", () => { level = Globals.CurrentLevel; testing = Globals.IsTesting; });
+        var episode = -1;
+        Engine.RegisterScene("main_scene", () =>
+        {
+            level = Globals.CurrentLevel;
+            testing = Globals.IsTesting;
+            episode = Globals.CurrentLevelScore != null ? Globals.CurrentEpisodeIndex : -1;
+        });
 
         Type("type mine", "gui Test");
 
         Assert.Equal("main_scene", Engine.SceneName);
         Assert.Equal("mine", level);
         Assert.True(testing);
+        // The game scene colours by the episode and shows a score, even for an editor opened directly.
+        Assert.Equal(0, episode);
     }
 
     [Fact]
