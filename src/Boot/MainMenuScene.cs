@@ -60,6 +60,7 @@ namespace Boot
 			var manager = Boot.Build.Make("menu_manager", null, typeof(MenuManager), typeof(Delayer), typeof(BackgroundColorAnimator)).GetComponent<MenuManager>();
 			manager.MainMenuPositionAnimator = container.GetComponent<PositionAnimator>();
 			manager.WaitIcon = Boot.Build.Sprite("wait_icon", null, new Vector3(0, 0, -5), 48, 48).gameObject.AddComponent<SpriteColorAnimator>();
+			SettingsMenuBuilder.Build(container.transform, settings, manager);
 
 			var messageBox = Boot.Build.Make("message_box", null, new Vector3(0, -200, -20), typeof(MessageBox));
 			Boot.Build.Text("message_text", messageBox.transform, Vector3.zero, "");

@@ -11,6 +11,7 @@ namespace Boot
 		public static void Register()
 		{
 			Engine.RegisterScene("main_menu", MainMenuScene.Build);
+			Resources.Register("Prefabs/PModalCanvas", ResetModalPrefab.Build);
 		}
 	}
 }
