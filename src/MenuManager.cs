@@ -810,9 +810,7 @@ public class MenuManager : MonoBehaviour
         Vector3 scale = new Vector3(0.0001f, 0.0001f, 1);
         this.CbPreview.Hide();
         this.ClickSettings.Button.IsDisabled = true;
-        // The settings button's callback hides the ClickSound button, not the settings button
-        // itself.
-        this.ClickSettings.ScaleAnimator.Play(0.3f, scale, new Easing(Easings.RunningStart2), this.ClickSettings.ClickSound.Button.Hide);
+        this.ClickSettings.ScaleAnimator.Play(0.3f, scale, new Easing(Easings.RunningStart2), this.ClickSettings.Button.Hide);
         this.ClickSettings.ClickSound.Button.IsDisabled = true;
         this.ClickSettings.ClickSound.ScaleAnimator.Play(0.3f, scale, new Easing(Easings.RunningStart2), this.ClickSettings.ClickSound.Button.Hide);
         this.ClickSettings.ClickMusic.Button.IsDisabled = true;
