@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        foreach (var pair in globalsAtStart) pair.Key.SetValue(null, pair.Value);
+        ResetGlobals();
         PlayerPrefs.FilePath = Prefs;
         Resources.Root = Path.Combine(RepoRoot, "Assets", "Resources");
         Resources.UnloadAll();
@@ -38,6 +38,12 @@ public abstract class GameTest : IDisposable
             while (!File.Exists(Path.Combine(dir.FullName, "HexPuzzle.slnx"))) dir = dir.Parent;
             return dir.FullName;
         }
+    }
+
+    /// <summary>Globals back to their start values, as a new start of the game finds them.</summary>
+    protected static void ResetGlobals()
+    {
+        foreach (var pair in globalsAtStart) pair.Key.SetValue(null, pair.Value);
     }
 
     /// <summary>Runs typed commands, as a player would type them.</summary>

@@ -1,0 +1,71 @@
+using System.IO;
+using Assets.Torvavan.Seldelio;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Models;
+using UnityEngine;
+using Xunit;
+
+public class SettingsTests : GameTest
+{
+    [Fact]
+    public void SoundAndMusicTurnedOffStayOffAfterARestart()
+    {
+        Engine.LoadScene("main_menu");
+        Type("wait 3", "click btn_settings", "wait 2", "click btn_sound_container", "click btn_music_container", "wait 1");
+        Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        Assert.Equal(3, PlayerPrefs.GetInt("sound_settings"));
+
+        ResetGlobals();
+        Engine.LoadScene("main_menu");
+        Type("wait 3", "click btn_settings", "wait 2");
+
+        Assert.True(Globals.IsSoundMute);
+        Assert.True(Globals.IsMusicMute);
+        Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        Assert.Equal(Get.BtnIVNorm, Find("btn_sound_container").GetComponent<Renderer>().material.color);
+        Assert.Equal(Get.BtnIVNorm, Find("btn_music_container").GetComponent<Renderer>().material.color);
+    }
+
+    [Fact]
+    public void TheAboutBoxHidesTheSettingsButtonAndClosingBringsItBack()
+    {
+        Engine.LoadScene("main_menu");
+        Type("wait 3", "click btn_settings", "wait 2", "click btn_about_container", "wait 1");
+        Assert.Equal(MenuState.AboutMenu, Get.MM().State);
+        Assert.False(Find("btn_settings").GetComponent<Renderer>().enabled);
+        Assert.False(Find("btn_sound_container").GetComponent<Renderer>().enabled);
+
+        Type("click btn_about_container", "wait 2");
+        Assert.Equal(MenuState.SettingsMenu, Get.MM().State);
+        Assert.True(Find("btn_settings").GetComponent<Renderer>().enabled);
+    }
+
+    [Fact]
+    public void ResetOkWipesTheSavedScores()
+    {
+        OpenResetWithASavedScore();
+        Type("click btn_modal_ok", "wait 1");
+
+        Assert.False(PlayerPrefs.HasKey("lvl0000"));
+        Assert.DoesNotContain("lvl0000", File.ReadAllText(Prefs));
+        Assert.Null(Find("reset_modal(Clone)"));
+    }
+
+    [Fact]
+    public void ResetCancelKeepsTheSavedScores()
+    {
+        OpenResetWithASavedScore();
+        Type("click btn_modal_cancel", "wait 1");
+
+        Assert.Equal(Stars.First, new LevelScore(0, 0).Stars);
+        Assert.Null(Find("reset_modal(Clone)"));
+    }
+
+    private void OpenResetWithASavedScore()
+    {
+        new LevelScore(0, 0) { Stars = Stars.First, Moves = 12, Seconds = 30 }.SaveScore();
+        Engine.LoadScene("main_menu");
+        Type("wait 3", "click btn_settings", "wait 2", "click btn_reset_container", "wait 2");
+        Assert.NotNull(Find("reset_modal(Clone)"));
+    }
+}
