@@ -13,6 +13,7 @@ namespace Boot
 			Engine.RegisterScene("main_menu", MainMenuScene.Build);
 			Engine.RegisterScene("level_editor", LevelEditorScene.Build);
 			Resources.Register("Materials/EditorSquare", LevelEditorScene.SquareMaterial);
+			Resources.Register("Prefabs/PModalCanvas", ResetModalPrefab.Build);
 		}
 	}
 }
