@@ -13,6 +13,9 @@ namespace Boot
 			Engine.RegisterScene("main_menu", MainMenuScene.Build);
 			Engine.RegisterScene("main_scene", MainScene.Build);
 			Resources.Register("Prefabs/PSingleStarburst", MainScene.Starburst);
+			Engine.RegisterScene("level_editor", LevelEditorScene.Build);
+			Resources.Register("Materials/EditorSquare", LevelEditorScene.SquareMaterial);
+			Resources.Register("Prefabs/PModalCanvas", ResetModalPrefab.Build);
 		}
 	}
 }

@@ -286,7 +286,7 @@ namespace UnityEngine
             }
             if (!(value is Object) && type.IsClass && type != typeof(string) && type.IsSerializable && !IsEngineType(type))
             {
-                // Like the engine's serializer, a class without a parameterless constructor is made without one.
+                // A class with no parameterless constructor (XY) is made without one, as the engine's serializer does.
                 var copy = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
                 map[value] = copy;
