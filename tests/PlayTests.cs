@@ -44,7 +44,7 @@ public class PlayTests : GameTest
         UntilPreScramble();
         Scramble();
 
-        Type("wait 2", "click btn_scramble", "wait 1");
+        Type("wait 1", "click btn_scramble", "wait 1");
         Assert.Equal(State.PauseMenu, GM.InterfaceManager.State);
         Assert.True(GM.IsPaused);
         Assert.All(new[] { "btn_back", "btn_restart", "btn_music", "btn_sound" }, name => Assert.True(Shown(name)));
@@ -168,7 +168,7 @@ public class PlayTests : GameTest
 
     /// <summary>Clicks scramble and runs the frames until play starts, noting each axis turn: an axis's
     /// Loops goes one up for a counter-clockwise turn and one down for a clockwise one (and by sixes
-    /// when the positions are resynced).</summary>
+    /// when the positions are resynced). Then waits for the board to zoom in.</summary>
     private List<string> Scramble()
     {
         var axes = Plane.GetComponentsInChildren<Piece>().Where(p => p.IsAxis).ToDictionary(p => p, p => p.Loops);
@@ -184,13 +184,16 @@ public class PlayTests : GameTest
             }
             Engine.Frame();
         }
+        Type("wait 1");
         return turns;
     }
 
-    /// <summary>Drags the piece in one place of a ring onto the board square of another place.</summary>
+    /// <summary>Drags the piece in one place of a ring towards another place, letting go a little
+    /// short of it as a player would: the drop snaps to the square under the piece.</summary>
     private void DragRing(XY from, XY to)
     {
-        var target = GM.CurrentBoard.Get(to).transform.position;
+        var start = GM.CurrentBoard.Get(from).transform.position;
+        var target = start + (GM.CurrentBoard.Get(to).transform.position - start) * 0.75f;
         Type(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", Plane.Get(from).name, target.x, target.y));
     }
 }

@@ -127,7 +127,8 @@ namespace Boot
 		public static GameObject Piece()
 		{
 			GameObject go = Boot.Build.Make("piece", null, typeof(Piece), typeof(AudioSource), typeof(ScaleAnimator), typeof(ScrambleRotationAnimator2D), typeof(DragRotation), typeof(BoxCollider2D));
-			go.GetComponent<BoxCollider2D>().size = new Vector2(56, 56);
+			// Pieces, 52 apart across and 60 up, tile the board with boxes of that size.
+			go.GetComponent<BoxCollider2D>().size = new Vector2(51.9f, 59.8f);
 			go.GetComponent<AudioSource>().clip = Torvavan.Seldelio.Get.SfxTurn;
 			Piece piece = go.GetComponent<Piece>();
 			GameObject hex = Drawn("hex", go.transform, Vector3.zero, 320, typeof(SpriteColorAnimator), typeof(ScaleAnimator), typeof(PositionAnimator), typeof(RotationAnimator2D));
@@ -147,11 +148,13 @@ namespace Boot
 			return go;
 		}
 
-		/// <summary>A board square; the drop of a dragged piece finds it with a ray, by its 3D box.</summary>
+		/// <summary>A board square; the drop of a dragged piece finds it with a ray, by its 3D box. At
+		/// the squares' scale of 1.05 the boxes tile the board, so a piece let go between two places of
+		/// its ring falls on one of them.</summary>
 		public static GameObject Square()
 		{
 			GameObject go = Drawn("hexsquare", null, Vector3.zero, 68, typeof(ScaleAnimator), typeof(BoardSquare), typeof(BoxCollider));
-			go.GetComponent<BoxCollider>().size = new Vector3(48, 48, 10);
+			go.GetComponent<BoxCollider>().size = new Vector3(49.4f, 57, 10);
 			return go;
 		}
 
