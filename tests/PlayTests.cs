@@ -17,12 +17,16 @@ public class PlayTests : GameTest
     {
         Start(0, 0);
         UntilPreScramble();
-        // 0101 scrambles by one clockwise turn of its axis at (1, 3): four of its six pieces move.
-        Assert.Equal(new[] { "1,3 cw" }, Scramble());
+        // 0101 scrambles by two counter-clockwise turns of its red axis at (1, 3), which moves the
+        // two orange pieces it shares with the yellow axis into red places.
+        Assert.Equal(new[] { "1,3 ccw", "1,3 ccw" }, Scramble());
         Assert.Equal(4, Plane.WrongPlaces);
 
-        // The piece now at the axis's lower right goes back up one place, counter-clockwise.
-        DragRing(new XY(2, 3), new XY(2, 4));
+        // Undone by two clockwise turns: the piece on top of the axis goes to its upper right.
+        DragRing(new XY(1, 4), new XY(2, 4));
+        Type("wait 1");
+        Assert.Equal(State.Playing, GM.InterfaceManager.State);
+        DragRing(new XY(1, 4), new XY(2, 4));
         Type("wait 6");
 
         Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
@@ -48,7 +52,7 @@ public class PlayTests : GameTest
         Assert.Equal(State.PauseMenu, GM.InterfaceManager.State);
         Assert.True(GM.IsPaused);
         Assert.All(new[] { "btn_back", "btn_restart", "btn_music", "btn_sound" }, name => Assert.True(Shown(name)));
-        Assert.Equal("33%", ZenText);
+        Assert.Equal("60%", ZenText);
 
         Type("key Escape", "wait 1");
         Assert.Equal(State.Playing, GM.InterfaceManager.State);
@@ -114,19 +118,21 @@ public class PlayTests : GameTest
     public void HardModeStarsGoToTimeAndMovesWithinParAndFewerMovesAreSaved()
     {
         Globals.IsHardMode = true;
-        new LevelScore(0, 0) { Moves = 2 }.SaveScore();
+        new LevelScore(0, 0) { Moves = 3 }.SaveScore();
         Start(0, 0);
         UntilPreScramble();
         Scramble();
 
-        DragRing(new XY(2, 3), new XY(2, 4));
+        DragRing(new XY(1, 4), new XY(2, 4));
+        Type("wait 1");
+        DragRing(new XY(1, 4), new XY(2, 4));
         Type("wait 6");
 
         Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
         Assert.Equal("1", GM.InterfaceManager.SuperController.SmartController.WidgetController.ValueController.TextMesh.text);
         var score = new LevelScore(0, 0);
         Assert.Equal(Stars.All, score.Stars);
-        Assert.Equal(1, score.Moves);
+        Assert.Equal(2, score.Moves);
         Assert.InRange(score.Seconds, 0, 2);
         Assert.True(Globals.IsQuickTutorialSolved);
     }

@@ -35,6 +35,11 @@ namespace Boot
 			boardController.Board = board.GetComponent<Board>();
 			boardController.SquarePlane = plane.GetComponent<SquarePlane>();
 			boardController.PiecePlaneScaleAnimator = plane.GetComponent<ScaleAnimator>();
+			// The intro's pace: each axis and then its ring pops in one piece after another.
+			boardController.IntroSpeed = 0.6f;
+			boardController.FirstAxisDelay = 0.3f;
+			boardController.FirstSquareDelay = 0.2f;
+			boardController.SquareDelay = 0.1f;
 
 			GameObject burst = Drawn("background_burst", null, new Vector3(0, 0, 700), 900, typeof(ScaleAnimator), typeof(BackgroundBurst));
 			burst.GetComponent<SpriteRenderer>().enabled = false;
