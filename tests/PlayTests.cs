@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 using State = GameInterfaceManager.GameState;
 
-public class PlayTests : GameTest
+public class PlayTests : PlayTest
 {
     [Fact]
     public void ALevelIsPlayedToTheWinItsStarSavedAndTheNextLevelOffered()
@@ -146,18 +146,22 @@ public class PlayTests : GameTest
         Assert.Equal(State.PreScramble, GM.InterfaceManager.State);
         Assert.All(Plane.GetComponentsInChildren<Piece>(), piece => Assert.Equal(Vector3.one, piece.transform.localScale));
     }
+}
 
-    private static GameManager GM { get { return Get.GM(); } }
-    private static SquarePlane Plane { get { return Get.GM().CurrentPiecePlane; } }
-    private static string ZenText { get { return GM.InterfaceManager.SuperController.ZenController.WidgetController.ValueController.TextMesh.text; } }
+/// <summary>A level opened as the level grid opens it, and the moves of its play.</summary>
+public abstract class PlayTest : GameTest
+{
+    protected static GameManager GM { get { return Get.GM(); } }
+    protected static SquarePlane Plane { get { return Get.GM().CurrentPiecePlane; } }
+    protected static string ZenText { get { return GM.InterfaceManager.SuperController.ZenController.WidgetController.ValueController.TextMesh.text; } }
 
-    private static bool Shown(string name)
+    protected static bool Shown(string name)
     {
         return Find(name).GetComponent<Renderer>().enabled && Find(name).GetComponent<Collider>().enabled;
     }
 
     /// <summary>Chooses a level as the level grid's ClickLevel does, and opens the main_scene.</summary>
-    private static void Start(int episode, int level)
+    protected static void Start(int episode, int level)
     {
         Globals.CurrentEpisodeIndex = episode;
         Globals.CurrentLevelIndex = level;
@@ -167,7 +171,7 @@ public class PlayTests : GameTest
     }
 
     /// <summary>Waits out the intro, until the scramble button takes clicks.</summary>
-    private void UntilPreScramble()
+    protected void UntilPreScramble()
     {
         for (var i = 0; i < 60 && !(GM.InterfaceManager.State == State.PreScramble && GM.ListeningForKeys); i++) Type("wait 0.5");
     }
@@ -175,7 +179,7 @@ public class PlayTests : GameTest
     /// <summary>Clicks scramble and runs the frames until play starts, noting each axis turn: an axis's
     /// Loops goes one up for a counter-clockwise turn and one down for a clockwise one (and by sixes
     /// when the positions are resynced). Then waits for the board to zoom in.</summary>
-    private List<string> Scramble()
+    protected List<string> Scramble()
     {
         var axes = Plane.GetComponentsInChildren<Piece>().Where(p => p.IsAxis).ToDictionary(p => p, p => p.Loops);
         var turns = new List<string>();
@@ -196,7 +200,7 @@ public class PlayTests : GameTest
 
     /// <summary>Drags the piece in one place of a ring towards another place, letting go a little
     /// short of it as a player would: the drop snaps to the square under the piece.</summary>
-    private void DragRing(XY from, XY to)
+    protected void DragRing(XY from, XY to)
     {
         var start = GM.CurrentBoard.Get(from).transform.position;
         var target = start + (GM.CurrentBoard.Get(to).transform.position - start) * 0.75f;

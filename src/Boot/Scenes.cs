@@ -16,6 +16,7 @@ namespace Boot
 			Engine.RegisterScene("level_editor", LevelEditorScene.Build);
 			Resources.Register("Materials/EditorSquare", LevelEditorScene.SquareMaterial);
 			Resources.Register("Prefabs/PModalCanvas", ResetModalPrefab.Build);
+			Resources.Register("Prefabs/PModalHardMode", HardModeModalPrefab.Build);
 		}
 	}
 }

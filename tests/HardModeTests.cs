@@ -1,0 +1,59 @@
+using Assets.Torvavan.Seldelio;
+using Torvavan.Hex;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Models;
+using UnityEngine;
+using Xunit;
+using State = GameInterfaceManager.GameState;
+
+public class HardModeTests : PlayTest
+{
+    [Fact]
+    public void TheSixthStarsWinShowsTheUnlockModalSavesTheUnlockAndOpensTheHardEpisodes()
+    {
+        // A saved settings version keeps the first-run upgrade from granting the unlock at start.
+        PlayerPrefs.SetInt("settings_version", 1);
+        for (var level = 1; level < 6; level++) new LevelScore(0, level) { Stars = Stars.Zen }.SaveScore();
+        Start(0, 0);
+        UntilPreScramble();
+        Assert.False(Globals.IsHardModeUnlocked);
+        Scramble();
+        DragRing(new XY(1, 4), new XY(2, 4));
+        Type("wait 1");
+        DragRing(new XY(1, 4), new XY(2, 4));
+        Type("wait 8");
+
+        Assert.NotNull(Object.FindObjectOfType<HardModeUnlockModal>());
+        Assert.All(new[] { "i", "ii", "iii", "iv" }, n => Assert.Equal(Vector3.zero, Find("preview_episode_" + n + "_hard").transform.Find("lock").localScale));
+        Assert.Equal(8, PlayerPrefs.GetInt("sound_settings") & 8);
+        Type("click btn_modal_close", "wait 1");
+        Assert.Null(Object.FindObjectOfType<HardModeUnlockModal>());
+
+        Type("click btn_back", "wait 2", "click btn_play", "wait 2", "click btn_episode_i_hard", "wait 2");
+        Assert.True(Globals.IsHardMode);
+        Assert.Equal(MenuState.LevelMenu, Get.MM().State);
+    }
+
+    [Fact]
+    public void AHardModeWinOverTheMoveParMissesTheSmartStar()
+    {
+        Globals.IsHardMode = true;
+        Start(0, 0);
+        UntilPreScramble();
+        Scramble();
+
+        // One more counter-clockwise turn, then three clockwise: four moves, over the par of three.
+        DragRing(new XY(1, 4), new XY(0, 4));
+        for (var i = 0; i < 3; i++)
+        {
+            Type("wait 1");
+            DragRing(new XY(1, 4), new XY(2, 4));
+        }
+        Type("wait 6");
+
+        Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
+        var score = new LevelScore(0, 0);
+        Assert.Equal(Stars.Zen | Stars.Quick, score.Stars);
+        Assert.Equal(4, score.Moves);
+    }
+}
