@@ -1,0 +1,57 @@
+using Assets.Torvavan.Seldelio;
+using Torvavan.Seldelio;
+using Torvavan.Seldelio.Models;
+using UnityEngine;
+using Xunit;
+
+public class CameraTests : GameTest
+{
+    public CameraTests()
+    {
+        Globals.CurrentEpisodeIndex = 0;
+        Globals.CurrentLevelIndex = 0;
+        Globals.CurrentLevel = "0101";
+        Globals.CurrentLevelScore = new LevelScore(0, 0);
+        Engine.LoadScene("main_scene");
+        Type("wait 1");
+    }
+
+    private static Camera Cam { get { return Camera.main; } }
+
+    [Fact]
+    public void ZoomStepsReachTheCameraAndKeypadZeroRestoresIt()
+    {
+        Type("key KeypadPlus", "wait 0.5");
+        Assert.Equal(360 / 1.5f, Cam.orthographicSize, 2);
+
+        Type("key UpArrow");
+        Assert.True(Cam.transform.position.y > 0);
+
+        // The wheel zooms by 2.5 a notch, held at the maximum zoom of 3.
+        Type("scroll 1", "wait 0.5");
+        Assert.Equal(360 / 3f, Cam.orthographicSize, 2);
+
+        Type("key Keypad0");
+        Assert.Equal(360, Cam.orthographicSize);
+        Assert.Equal(new Vector3(0, 0, -10), Cam.transform.position);
+    }
+
+    [Fact]
+    public void PanningStaysWithinTheBounds()
+    {
+        // At the starting zoom the view fills the bounds, so there is nowhere to go.
+        Input.Key(KeyCode.UpArrow, true);
+        Type("wait 1");
+        Assert.Equal(0, Cam.transform.position.y);
+
+        // Zoomed in by half, the bounds are 1.5 times the view at zoom 1: 540 above the centre,
+        // of which the view's own half height of 240 takes its share.
+        Input.Key(KeyCode.UpArrow, false);
+        Type("key KeypadPlus", "wait 0.5");
+        Input.Key(KeyCode.LeftArrow, true);
+        Input.Key(KeyCode.UpArrow, true);
+        Type("wait 6");
+        Assert.Equal(540 - 240, Cam.transform.position.y, 2);
+        Assert.Equal(-(960 - 1280 / 1.5f / 2), Cam.transform.position.x, 2);
+    }
+}
