@@ -26,15 +26,6 @@ namespace SimpleJSON
             }
         }
 
-        /// <summary>
-        /// MusicComposition passes the object that ResourceManager.ReadFromAsset returns; it must
-        /// be a string (anything else throws InvalidCastException, as a cast in the script would).
-        /// </summary>
-        public static JSONNode Parse(object aJSON)
-        {
-            return Parse((string)aJSON);
-        }
-
         // BoardSetup.ToJSON writes C# bools as True/False. SimpleJSON reads such bare words;
         // System.Text.Json does not, so bare true/false/null outside strings are lower-cased.
         // A leading byte order mark is dropped.

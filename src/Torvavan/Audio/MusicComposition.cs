@@ -77,7 +77,7 @@ namespace Torvavan.Audio
 		public void Load(string compositionName)
 		{
 			var text = ResourceManager.ReadFromAsset(string.Format("Audio/Music/Compositions/{0}.json", compositionName));
-			var data = JSON.Parse(text);
+			var data = JSON.Parse((string)text);
 			// The composition file holds a path to a separate clips file under its "Clips" key.
 			LoadClips(data["Clips"]);
 			
@@ -111,7 +111,7 @@ namespace Torvavan.Audio
 		public void LoadClips(string clipsFile)
 		{
 			var text = ResourceManager.ReadFromAsset(clipsFile);
-			var data = JSON.Parse(text);
+			var data = JSON.Parse((string)text);
 			
 			// ToString on a string node keeps its JSON quotes, so the first and last characters
 			// are cut off.
