@@ -1,18 +1,11 @@
-using Assets.Torvavan.Seldelio;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
 using UnityEngine;
 using Xunit;
 
-public class CameraTests : GameTest
+public class CameraTests : PlayTest
 {
     public CameraTests()
     {
-        Globals.CurrentEpisodeIndex = 0;
-        Globals.CurrentLevelIndex = 0;
-        Globals.CurrentLevel = "0101";
-        Globals.CurrentLevelScore = new LevelScore(0, 0);
-        Engine.LoadScene("main_scene");
+        Start(0, 0);
         Type("wait 1");
     }
 
