@@ -157,7 +157,7 @@ public class PlayTests : GameTest
     }
 
     /// <summary>Chooses a level as the level grid's ClickLevel does, and opens the main_scene.</summary>
-    private static void Start(int episode, int level)
+    internal static void Start(int episode, int level)
     {
         Globals.CurrentEpisodeIndex = episode;
         Globals.CurrentLevelIndex = level;
@@ -167,9 +167,9 @@ public class PlayTests : GameTest
     }
 
     /// <summary>Waits out the intro, until the scramble button takes clicks.</summary>
-    private void UntilPreScramble()
+    internal static void UntilPreScramble()
     {
-        for (var i = 0; i < 60 && !(GM.InterfaceManager.State == State.PreScramble && GM.ListeningForKeys); i++) Type("wait 0.5");
+        for (var i = 0; i < 60 && !(GM.InterfaceManager.State == State.PreScramble && GM.ListeningForKeys); i++) Engine.Command("wait 0.5");
     }
 
     /// <summary>Clicks scramble and runs the frames until play starts, noting each axis turn: an axis's

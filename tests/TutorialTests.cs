@@ -1,0 +1,37 @@
+using Torvavan.Seldelio;
+using UnityEngine;
+using Xunit;
+using State = GameInterfaceManager.GameState;
+
+public class TutorialTests : GameTest
+{
+    [Fact]
+    public void Level0102ShowsItsPreGameSlideBeforeTheScrambleAndHidesItWhenPlayStarts()
+    {
+        PlayTests.Start(0, 1);
+        PlayTests.UntilPreScramble();
+        var hint = Find("hint_pre0102").GetComponent<SpriteRenderer>();
+        Assert.True(hint.enabled);
+        Assert.Equal(0.8f, hint.color.a, 3);
+
+        Type("click btn_scramble", "wait 4");
+        Assert.Equal(State.Playing, Get.GM().InterfaceManager.State);
+        Assert.Equal(0f, hint.color.a);
+    }
+
+    [Fact]
+    public void Level0101ShowsItsCursorOnlyInPlayAndHidesItInThePauseMenu()
+    {
+        PlayTests.Start(0, 0);
+        PlayTests.UntilPreScramble();
+        var cursor = Find("cursor_outline").GetComponent<SpriteRenderer>();
+        Assert.False(cursor.enabled);
+
+        Type("click btn_scramble", "wait 4");
+        Assert.True(cursor.enabled);
+
+        Type("click btn_scramble", "wait 1");
+        Assert.Equal(State.PauseMenu, Get.GM().InterfaceManager.State);
+        Assert.False(cursor.enabled);
+    }
+}
