@@ -23,6 +23,7 @@ namespace Boot
 			Resources.Register("Prefabs/Tutorials/PTutorial0104", TutorialPrefabs.Tutorial0104);
 			Resources.Register("Prefabs/Tutorials/PTutorialPre0104", TutorialPrefabs.TutorialPre0104);
 			Resources.Register("Prefabs/Tutorials/PTutorial0105", TutorialPrefabs.Tutorial0105);
+			Resources.Register("Prefabs/PModalHardMode", HardModeModalPrefab.Build);
 		}
 	}
 }
