@@ -61,6 +61,18 @@ namespace Boot
 			return go.GetComponent<T>();
 		}
 
+		/// <summary>A modal's full-screen fader, in front of the modal; its collider, once the fader
+		/// shows, keeps clicks from the scene behind.</summary>
+		public static Fader ModalFader(Transform modal)
+		{
+			var fader = Make("modal_fader", modal, new Vector3(0, 0, -14), typeof(MeshRenderer), typeof(BoxCollider2D), typeof(MeshColorAnimator), typeof(Fader));
+			fader.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
+			fader.GetComponent<BoxCollider2D>().enabled = false;
+			fader.GetComponent<MeshRenderer>().sharedMaterial.color = new Color(0, 0, 0, 0);
+			fader.GetComponent<Fader>().MainColor = new Color(0, 0, 0, 0.6f);
+			return fader.GetComponent<Fader>();
+		}
+
 		public static Camera Camera(Color background)
 		{
 			var camera = Make("Main Camera", null, new Vector3(0, 0, -10), typeof(Camera)).GetComponent<Camera>();

@@ -19,12 +19,7 @@ namespace Boot
 			modal.Delayer = root.GetComponent<Delayer>();
 			root.GetComponent<AnchorContainer>().AnchorSettings = Boot.Build.Anchor(AnchorManager.Anchor.MiddleCenter, Vector2.zero);
 
-			var fader = Boot.Build.Make("modal_fader", root.transform, new Vector3(0, 0, -14), typeof(MeshRenderer), typeof(BoxCollider2D), typeof(MeshColorAnimator), typeof(Fader));
-			fader.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
-			fader.GetComponent<BoxCollider2D>().enabled = false;
-			fader.GetComponent<MeshRenderer>().sharedMaterial.color = new Color(0, 0, 0, 0);
-			modal.BackgroundFader = fader.GetComponent<Fader>();
-			modal.BackgroundFader.MainColor = new Color(0, 0, 0, 0.6f);
+			modal.BackgroundFader = Boot.Build.ModalFader(root.transform);
 
 			modal.Stars = new ResetStarfall[6];
 			for (var i = 0; i < modal.Stars.Length; i++)
