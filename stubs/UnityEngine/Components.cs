@@ -117,10 +117,7 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
         public void Play(string state) { parameters["state"] = state; }
         public void StopPlayback() { parameters.Remove("state"); }
     }
@@ -132,11 +129,8 @@ namespace UnityEngine
         public void Stop() { isPlaying = false; }
     }
 
-    public class Light : Behaviour { public Color color = Color.white; public float intensity = 1; }
-
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
         public Color backgroundColor = Color.black;
 
@@ -327,12 +321,9 @@ namespace UnityEngine
         public float volume = 1;
         public float pitch = 1;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake;
         private bool playing, paused;
         private float delay;
         private float position;
-        public int oneShots { get; private set; }
 
         public AudioSource() { all.Add(this); }
 
@@ -360,7 +351,7 @@ namespace UnityEngine
             delay = seconds;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { oneShots++; }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
 
@@ -522,7 +513,6 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate;
-        public static string loadedLevelName { get { return Engine.SceneName; } }
         /// <summary>Loads the scene at the end of the frame.</summary>
         public static void LoadLevel(string name) { Engine.RequestScene(name); }
         public static void Quit() { Engine.Quitting = true; }
@@ -660,27 +650,11 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Set(key, value); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
             int v;
             return int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0)
-        {
-            float v;
-            return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
         }
 
         public static void DeleteAll()

@@ -62,8 +62,6 @@ namespace UnityEngine
         private bool active = true;
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -72,11 +70,6 @@ namespace UnityEngine
             transform.gameObject = this;
             components.Add(transform);
             Engine.Register(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
         }
 
         public GameObject gameObject { get { return this; } }
@@ -302,12 +295,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -318,8 +305,6 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -329,7 +314,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) { position += rotation * translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
     }
 
     public sealed class Coroutine
