@@ -18,10 +18,8 @@ public class HardModeTests : PlayTest
         UntilPreScramble();
         Assert.False(Globals.IsHardModeUnlocked);
         Scramble();
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 1");
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 8");
+        DragAsTheTutorialCursor();
+        Type("wait 2");
 
         Assert.NotNull(Object.FindObjectOfType<HardModeUnlockModal>());
         Assert.All(new[] { "i", "ii", "iii", "iv" }, n => Assert.Equal(Vector3.zero, Find("preview_episode_" + n + "_hard").transform.Find("lock").localScale));
@@ -42,14 +40,13 @@ public class HardModeTests : PlayTest
         UntilPreScramble();
         Scramble();
 
-        // One more counter-clockwise turn, then three clockwise: four moves, over the par of three.
-        DragRing(new XY(1, 4), new XY(0, 4));
+        // Three more counter-clockwise turns, then the cursor's drag: four moves, over the par of three.
         for (var i = 0; i < 3; i++)
         {
+            DragRing(new XY(1, 4), new XY(0, 4));
             Type("wait 1");
-            DragRing(new XY(1, 4), new XY(2, 4));
         }
-        Type("wait 6");
+        DragAsTheTutorialCursor();
 
         Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
         var score = new LevelScore(0, 0);

@@ -17,17 +17,15 @@ public class PlayTests : PlayTest
     {
         Start(0, 0);
         UntilPreScramble();
-        // 0101 scrambles by two counter-clockwise turns of its red axis at (1, 3), which moves the
-        // two orange pieces it shares with the yellow axis into red places.
+        // 0101 scrambles by two counter-clockwise turns of its red axis at (1, 3), which take the
+        // orange piece it shares with the yellow axis below from under the axis to its upper right.
         Assert.Equal(new[] { "1,3 ccw", "1,3 ccw" }, Scramble());
-        Assert.Equal(4, Plane.WrongPlaces);
+        Assert.Equal(2, Plane.WrongPlaces);
+        var cursor = Object.FindObjectOfType<TutorialCursor>();
+        Assert.Equal(Plane.Get(2, 4).transform.position, cursor.StartPos);
+        Assert.Equal((Vector2)Plane.Get(1, 3).transform.position, (Vector2)cursor.CenterPosition);
 
-        // Undone by two clockwise turns: the piece on top of the axis goes to its upper right.
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 1");
-        Assert.Equal(State.Playing, GM.InterfaceManager.State);
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 6");
+        DragAsTheTutorialCursor();
 
         Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
         Assert.Equal("100%", ZenText);
@@ -52,7 +50,7 @@ public class PlayTests : PlayTest
         Assert.Equal(State.PauseMenu, GM.InterfaceManager.State);
         Assert.True(GM.IsPaused);
         Assert.All(new[] { "btn_back", "btn_restart", "btn_music", "btn_sound" }, name => Assert.True(Shown(name)));
-        Assert.Equal("60%", ZenText);
+        Assert.Equal("81%", ZenText);
 
         Type("key Escape", "wait 1");
         Assert.Equal(State.Playing, GM.InterfaceManager.State);
@@ -123,16 +121,13 @@ public class PlayTests : PlayTest
         UntilPreScramble();
         Scramble();
 
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 1");
-        DragRing(new XY(1, 4), new XY(2, 4));
-        Type("wait 6");
+        DragAsTheTutorialCursor();
 
         Assert.Equal(State.WinMenu, GM.InterfaceManager.State);
-        Assert.Equal("1", GM.InterfaceManager.SuperController.SmartController.WidgetController.ValueController.TextMesh.text);
+        Assert.Equal("2", GM.InterfaceManager.SuperController.SmartController.WidgetController.ValueController.TextMesh.text);
         var score = new LevelScore(0, 0);
         Assert.Equal(Stars.All, score.Stars);
-        Assert.Equal(2, score.Moves);
+        Assert.Equal(1, score.Moves);
         Assert.InRange(score.Seconds, 0, 2);
         Assert.True(Globals.IsQuickTutorialSolved);
     }
@@ -196,6 +191,15 @@ public abstract class PlayTest : GameTest
         }
         Type("wait 1");
         return turns;
+    }
+
+    /// <summary>Makes the drag that 0101's tutorial cursor shows: the orange piece around the axis to
+    /// cell (1, 2). Then waits for the win.</summary>
+    protected void DragAsTheTutorialCursor()
+    {
+        var orange = Plane.GetComponentsInChildren<Piece>().Single(p => p.Type == PieceType.Orange);
+        var target = GM.CurrentBoard.Get(1, 2).transform.position;
+        Type(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2}", orange.name, target.x, target.y), "wait 6");
     }
 
     /// <summary>Drags the piece in one place of a ring towards another place, letting go a little
