@@ -28,11 +28,11 @@ public class EditorTests : GameTest
 
     public override void Dispose()
     {
-        base.Dispose();
         Directory.SetCurrentDirectory(cwd);
         Resources.Root = root;
         Resources.UnloadAll();
         Directory.Delete(dir, true);
+        base.Dispose();
     }
 
     private static string Level(string name) { return Path.Combine("Assets", "Resources", "Levels", name + ".json.bytes"); }
@@ -53,7 +53,11 @@ public class EditorTests : GameTest
         var saved = Pieces();
 
         Engine.LoadScene("level_editor");
-        Type("wait 0.1", "type mylevel", "gui Load Level");
+        // A name with no file: the script's exception is logged, as in the engine, and the editor goes on.
+        Type("wait 0.1", "type nosuch", "gui Load Level");
+        Assert.IsType<System.NullReferenceException>(Assert.Single(Engine.TakeExceptions()));
+        Assert.Contains("NullReferenceException: ", Output.ToString());
+        Type("type mylevel", "gui Load Level");
 
         Assert.Equal(saved, Pieces());
         Assert.Equal(12, saved.Count);

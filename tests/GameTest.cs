@@ -5,10 +5,13 @@ using System.Linq;
 using System.Reflection;
 using Assets.Torvavan.Seldelio;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Base of the tests that go through the real start: a fresh engine, the scenes registered as Main
-/// does, Globals as at start, player prefs in a temporary file and the printed lines captured.
+/// does, Globals as at start, player prefs in a temporary file and the printed lines captured. A
+/// script's exception is logged and the run goes on, so one that the test did not take
+/// (Engine.TakeExceptions) fails it at the end.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -56,9 +59,11 @@ public abstract class GameTest : IDisposable
 
     public virtual void Dispose()
     {
+        var unexpected = Engine.TakeExceptions();
         Engine.Reset();
         Engine.Out = Console.Out;
         PlayerPrefs.FilePath = "PlayerPrefs.txt";
         File.Delete(Prefs);
+        Assert.True(unexpected.Count == 0, "The run logged: " + string.Join("\n", unexpected));
     }
 }

@@ -18,6 +18,7 @@ namespace UnityEngine
         private static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
+        private static readonly List<Exception> logged = new List<Exception>();
         private static string pendingScene;
         private static bool building;
         private static GameObject hover, pressed;
@@ -38,6 +39,7 @@ namespace UnityEngine
             destroyQueue.Clear();
             pendingScene = null;
             hover = pressed = null;
+            logged.Clear();
             Quitting = false;
             Time.Reset();
             Input.Reset();
@@ -118,9 +120,30 @@ namespace UnityEngine
         {
             var m = FindMessage(b.GetType(), name);
             if (m == null) return;
-            var result = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null);
+            object result;
+            try { result = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            catch (TargetInvocationException e)
+            {
+                LogException(e.InnerException);
+                return;
+            }
             var routine = result as IEnumerator;
             if (routine != null) StartCoroutine(b, routine);
+        }
+
+        /// <summary>As the engine does with a script's exception: a line with its type and message, and the frame goes on.</summary>
+        private static void LogException(Exception e)
+        {
+            logged.Add(e);
+            Out.WriteLine(e.GetType().Name + ": " + e.Message);
+        }
+
+        /// <summary>The scripts' exceptions logged since the last call (tests take those they expect).</summary>
+        public static List<Exception> TakeExceptions()
+        {
+            var taken = logged.ToList();
+            logged.Clear();
+            return taken;
         }
 
         private static List<MonoBehaviour> Behaviours()
@@ -158,7 +181,14 @@ namespace UnityEngine
 
         private static void Step(Coroutine co)
         {
-            if (!co.routine.MoveNext())
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e)
+            {
+                LogException(e);
+                more = false;
+            }
+            if (!more)
             {
                 co.done = true;
                 return;
