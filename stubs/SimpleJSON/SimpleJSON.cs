@@ -148,7 +148,7 @@ namespace SimpleJSON
         /// Text of the value: a string without quotes, a number as written, "true"/"false";
         /// "" for an object or array; null for a missing node or a JSON null.
         /// </summary>
-        public string Value
+        private string Value
         {
             get
             {

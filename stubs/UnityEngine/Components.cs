@@ -14,9 +14,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
@@ -24,7 +21,7 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+        public bool LoadImage(byte[] data) { throw new NotSupportedException("LoadImage is not supported: the engine stand-in decodes no images"); }
     }
     public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
 
@@ -33,11 +30,10 @@ namespace UnityEngine
         public Color color = Color.white;
         public Shader shader;
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { color = source.color; shader = source.shader; name = source.name; }
         public Texture mainTexture;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
+        public Vector2 mainTextureScale = new Vector2(1, 1);
 
         public void SetColor(string property, Color value)
         {
@@ -69,7 +65,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
         public Material sharedMaterial = new Material();
         [NonSerialized] private bool ownMaterial;
 
@@ -198,7 +193,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         public Vector2 offset = Vector2.zero;
         public override Bounds bounds { get { return Box(offset, new Vector3(size.x, size.y, 0)); } }
     }
@@ -231,11 +226,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            return Raycast(ray, out hitInfo, maxDistance);
         }
 
         private static bool Hits(Ray ray, Bounds b, out float distance)
@@ -320,7 +310,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public float pitch = 1;
-        public bool loop;
         private bool playing, paused;
         private float delay;
         private float position;
@@ -374,34 +363,22 @@ namespace UnityEngine
                 }
                 s.position += dt * s.pitch;
                 var length = s.clip == null ? 0 : s.clip.length;
-                if (s.position >= length)
-                {
-                    if (s.loop && length > 0) s.position %= length;
-                    else s.Stop();
-                }
+                if (s.position >= length) s.Stop();
             }
         }
     }
 
     public enum KeyCode
     {
-        None, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, Space, Return, L,
+        Escape, UpArrow, DownArrow, LeftArrow, RightArrow, L,
         Keypad0, KeypadPlus, KeypadMinus
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-    public struct Touch
-    {
-        public Vector2 position;
-        public Vector2 deltaPosition;
-        public TouchPhase phase;
-        public int fingerId;
-    }
+    public struct Touch { public Vector2 position; }
 
     public static class Input
     {
-        private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
         private static bool button, buttonDown, buttonUp;
         private static float scroll;
         public static Vector3 mousePosition;
@@ -411,7 +388,6 @@ namespace UnityEngine
         public static Touch[] touches { get { return new Touch[0]; } }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int b) { return b == 0 && button; }
         public static bool GetMouseButtonDown(int b) { return b == 0 && buttonDown; }
@@ -428,8 +404,8 @@ namespace UnityEngine
 
         public static void Key(KeyCode key, bool pressed)
         {
-            if (pressed && held.Add(key)) down.Add(key);
-            if (!pressed && held.Remove(key)) up.Add(key);
+            if (pressed) held.Add(key);
+            else if (held.Remove(key)) up.Add(key);
         }
 
         public static void Scroll(float amount) { scroll = amount; }
@@ -437,7 +413,6 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             buttonDown = buttonUp = false;
-            down.Clear();
             up.Clear();
             scroll = 0;
         }
@@ -491,7 +466,7 @@ namespace UnityEngine
         internal static void Reset() { frameCount = 0; time = 0; fixedTime = 0; }
     }
 
-    public struct Resolution { public int width, height, refreshRate; }
+    public struct Resolution { public int width, height; }
 
     public sealed class SleepTimeout
     {
@@ -505,7 +480,7 @@ namespace UnityEngine
         public static int height = 720;
         public static bool fullScreen;
         public static int sleepTimeout;
-        public static Resolution[] resolutions { get { return new[] { new Resolution { width = width, height = height, refreshRate = 60 } }; } }
+        public static Resolution[] resolutions { get { return new[] { new Resolution { width = width, height = height } }; } }
     }
 
     public static class Cursor { public static bool visible = true; }
@@ -522,9 +497,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Out.WriteLine(message); }
-        public static void LogWarning(object message) { Engine.Out.WriteLine(message); }
-        public static void LogError(object message) { Engine.Out.WriteLine(message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0) { }
     }
 
@@ -545,7 +517,6 @@ namespace UnityEngine
         public static void UnloadAll() { loaded.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         public static Object Load(string path, Type type)
         {

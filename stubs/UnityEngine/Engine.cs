@@ -120,15 +120,8 @@ namespace UnityEngine
         {
             var m = FindMessage(b.GetType(), name);
             if (m == null) return;
-            object result;
-            try { result = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
-            catch (TargetInvocationException e)
-            {
-                LogException(e.InnerException);
-                return;
-            }
-            var routine = result as IEnumerator;
-            if (routine != null) StartCoroutine(b, routine);
+            try { m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
+            catch (TargetInvocationException e) { LogException(e.InnerException); }
         }
 
         /// <summary>As the engine does with a script's exception: a line with its type and message, and the frame goes on.</summary>
@@ -193,15 +186,8 @@ namespace UnityEngine
                 co.done = true;
                 return;
             }
-            co.waitUntil = 0;
-            co.waitFor = null;
-            var current = co.routine.Current;
-            var wait = current as WaitForSeconds;
-            if (wait != null) co.waitUntil = Time.time + wait.seconds;
-            var nested = current as Coroutine;
-            if (nested != null) co.waitFor = nested;
-            var nestedRoutine = current as IEnumerator;
-            if (nestedRoutine != null) co.waitFor = StartCoroutine(co.owner, nestedRoutine);
+            var wait = co.routine.Current as WaitForSeconds;
+            co.waitUntil = wait != null ? Time.time + wait.seconds : 0;
             co.stepFrame = Time.frameCount;
         }
 
@@ -216,7 +202,6 @@ namespace UnityEngine
                     continue;
                 }
                 if (co.stepFrame == Time.frameCount) continue;
-                if (co.waitFor != null && !co.waitFor.done) continue;
                 if (Time.time < co.waitUntil - 1e-4f) continue;
                 Step(co);
             }
