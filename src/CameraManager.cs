@@ -253,11 +253,11 @@ public class CameraManager : MonoBehaviour
 			center.y = CameraBounding.y + CameraBounding.height - Camera.main.orthographicSize;
 		}
 		
-		// A positive duration or delay glides the camera there; otherwise it moves at once.
+		// A positive duration or delay only raises IsPanAnimating and leaves the camera where it
+		// is.
 		if (duration > 0 || delay > 0)
 		{
 			IsPanAnimating = true;
-			StartCoroutine(SmoothPanTo(center, duration, delay));
 		}
 		else
 		{
@@ -277,27 +277,6 @@ public class CameraManager : MonoBehaviour
 	public void PanAnimDone ()
 	{
 		IsPanAnimating = false;
-	}
-
-	IEnumerator SmoothPanTo(Vector2 center, float duration, float delay)
-	{
-		if (delay > 0.0f)
-		{
-			yield return new WaitForSeconds(delay);
-		}
-		Vector2 start = Camera.main.transform.position;
-		float endTime = Time.time + duration;
-		// A later PanTo clears IsPanAnimating, which stops this one where it is.
-		while (IsPanAnimating && Time.time < endTime)
-		{
-			PanAnimUpdate(Vector2.Lerp(center, start, (endTime - Time.time) / duration));
-			yield return null;
-		}
-		if (IsPanAnimating)
-		{
-			PanAnimUpdate(center);
-			PanAnimDone();
-		}
 	}
 	
 	#endregion
@@ -368,10 +347,8 @@ public class CameraManager : MonoBehaviour
 
 	public void Reset(float duration = 0.0f, float delay = 0.0f)
 	{
-		// Sets the size straight back without touching CurrentZoom, so the next zoom step starts
-		// from the old value.
 		PanAnimUpdate(OriginalPosition);
-		Camera.main.orthographicSize = OriginalSize;
+		ZoomTo(1.0f);
 	}
 	
 	private void SetToCurrentZoom()

@@ -14,6 +14,8 @@ public class CameraTests : PlayTest
     [Fact]
     public void ZoomStepsReachTheCameraAndKeypadZeroRestoresIt()
     {
+        // The scramble button, the pause button in play, is anchored to the view.
+        var pause = Find("btn_scramble").transform.position;
         Type("key KeypadPlus", "wait 0.5");
         Assert.Equal(360 / 1.5f, Cam.orthographicSize, 2);
 
@@ -27,6 +29,11 @@ public class CameraTests : PlayTest
         Type("key Keypad0");
         Assert.Equal(360, Cam.orthographicSize);
         Assert.Equal(new Vector3(0, 0, -10), Cam.transform.position);
+        Assert.Equal(pause, Find("btn_scramble").transform.position);
+
+        // Back at zoom 1, a step out is held at the minimum zoom.
+        Type("key KeypadMinus", "wait 0.5");
+        Assert.Equal(360, Cam.orthographicSize);
     }
 
     [Fact]
