@@ -4,7 +4,7 @@ using Torvavan.Seldelio;
 using Torvavan.Animators;
 
 /// <summary>
-/// Fast-forward button. It speeds up play or skips the scramble, then hides itself until shown
+/// Fast-forward button. It speeds up the intro or skips the scramble, then hides itself until shown
 /// again.
 /// </summary>
 public class ClickFastForward : MenuClickBehaviour {

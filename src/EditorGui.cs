@@ -12,7 +12,7 @@ public class EditorGui : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Opened directly, the editor has chosen no episode: the game scene that Test and Screenshot
-		// open colours by one and shows a score, which a test never saves.
+		// open colours by one and keeps this score, which a win saves unless Test opened it.
 		Globals.CurrentEpisodeIndex = 0;
 		Globals.CurrentLevelScore = new Torvavan.Seldelio.Models.LevelScore(0, Globals.CurrentLevelIndex);
 		// Load previous test level 

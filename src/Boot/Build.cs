@@ -61,16 +61,22 @@ namespace Boot
 			return go.GetComponent<T>();
 		}
 
-		/// <summary>A modal's full-screen fader, in front of the modal; its collider, once the fader
-		/// shows, keeps clicks from the scene behind.</summary>
-		public static Fader ModalFader(Transform modal)
+		/// <summary>
+		/// A modal's root, centred, with its script and the scale animator and delayer that the script drives, and
+		/// the full-screen fader in front of it; the fader's collider, once the fader shows, keeps clicks from the
+		/// scene behind.
+		/// </summary>
+		public static GameObject Modal(string name, System.Type script)
 		{
-			var fader = Make("modal_fader", modal, new Vector3(0, 0, -14), typeof(MeshRenderer), typeof(BoxCollider2D), typeof(MeshColorAnimator), typeof(Fader));
+			var root = Make(name, null, script, typeof(ScaleAnimator), typeof(AnchorContainer), typeof(Delayer));
+			root.GetComponent<AnchorContainer>().AnchorSettings = Anchor(global::AnchorManager.Anchor.MiddleCenter, Vector2.zero);
+			var fader = Make("modal_fader", root.transform, new Vector3(0, 0, -14),
+				typeof(MeshRenderer), typeof(BoxCollider2D), typeof(MeshColorAnimator), typeof(Fader));
 			fader.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
 			fader.GetComponent<BoxCollider2D>().enabled = false;
 			fader.GetComponent<MeshRenderer>().sharedMaterial.color = new Color(0, 0, 0, 0);
 			fader.GetComponent<Fader>().MainColor = new Color(0, 0, 0, 0.6f);
-			return fader.GetComponent<Fader>();
+			return root;
 		}
 
 		public static Camera Camera(Color background)

@@ -16,12 +16,10 @@ namespace Boot
 
 		public static Object Build()
 		{
-			var root = Boot.Build.Make("hard_mode_modal", null, typeof(HardModeUnlockModal), typeof(ScaleAnimator), typeof(AnchorContainer), typeof(Delayer));
+			var root = Boot.Build.Modal("hard_mode_modal", typeof(HardModeUnlockModal));
 			var modal = root.GetComponent<HardModeUnlockModal>();
 			modal.Delayer = root.GetComponent<Delayer>();
-			root.GetComponent<AnchorContainer>().AnchorSettings = Boot.Build.Anchor(AnchorManager.Anchor.MiddleCenter, Vector2.zero);
-
-			modal.BackgroundFader = Boot.Build.ModalFader(root.transform);
+			modal.BackgroundFader = root.GetComponentInChildren<Fader>();
 
 			var previews = new ClickEpisodePreview[4];
 			for (var i = 0; i < 4; i++)

@@ -36,7 +36,7 @@ namespace Boot
 				go.AddComponent<PositionAnimator>();
 				go.AddComponent<MeshColorAnimator>();
 				go.AddComponent<Bouncer>();
-				Hide(go);
+				go.GetComponent<Button>().Hide();
 				play.ClickEpisode[i] = episode;
 			}
 
@@ -63,7 +63,7 @@ namespace Boot
 				tile.StarZen = Star("star_zen", go.transform, -40);
 				tile.StarQuick = Star("star_quick", go.transform, 0);
 				tile.StarSmart = Star("star_smart", go.transform, 40);
-				Hide(go);
+				go.GetComponent<Button>().Hide();
 				menu.LevelButtonList[i] = tile;
 			}
 
@@ -96,13 +96,6 @@ namespace Boot
 				new AnchorSettings { Anchors = edge, AnchorAlignY = AnchorManager.AnchorAlign.Inside }
 			};
 			return half;
-		}
-
-		/// <summary>Hidden as Button.Hide leaves a button: no collider, nothing drawn.</summary>
-		private static void Hide(GameObject go)
-		{
-			go.GetComponent<Collider>().enabled = false;
-			foreach (var renderer in go.GetComponentsInChildren<Renderer>()) renderer.enabled = false;
 		}
 	}
 }

@@ -136,9 +136,9 @@ namespace Boot
 			go.GetComponent<BoxCollider2D>().size = new Vector2(51.9f, 59.8f);
 			go.GetComponent<AudioSource>().clip = Torvavan.Seldelio.Get.SfxTurn;
 			Piece piece = go.GetComponent<Piece>();
-			GameObject hex = Drawn("hex", go.transform, Vector3.zero, 320, typeof(SpriteColorAnimator), typeof(ScaleAnimator), typeof(PositionAnimator), typeof(RotationAnimator2D));
+			GameObject hex = Drawn("hex", go.transform, Vector3.zero, 320, typeof(SpriteColorAnimator), typeof(ScaleAnimator), typeof(RotationAnimator2D));
 			hex.transform.localScale = ResourceManager.HexSpriteNormalScale;
-			GameObject hexShadow = Drawn("hex_shadow", hex.transform, new Vector3(0, 0, 1), 320, typeof(ScaleAnimator), typeof(PositionAnimator));
+			GameObject hexShadow = Drawn("hex_shadow", hex.transform, new Vector3(0, 0, 1), 320);
 			hexShadow.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 			piece.HexSprite = hex.GetComponent<SpriteRenderer>();
 			piece.ShadowSprite = hexShadow.GetComponent<SpriteRenderer>();
@@ -147,9 +147,6 @@ namespace Boot
 			piece.CbIcon.enabled = false;
 			piece.ColorAnimator = hex.GetComponent<SpriteColorAnimator>();
 			piece.HexScaleAnimator = hex.GetComponent<ScaleAnimator>();
-			piece.HexPositionAnimator = hex.GetComponent<PositionAnimator>();
-			piece.ShadowScaleAnimator = hexShadow.GetComponent<ScaleAnimator>();
-			piece.ShadowPositionAnimator = hexShadow.GetComponent<PositionAnimator>();
 			return go;
 		}
 

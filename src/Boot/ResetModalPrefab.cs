@@ -14,12 +14,10 @@ namespace Boot
 	{
 		public static Object Build()
 		{
-			var root = Boot.Build.Make("reset_modal", null, typeof(ResetModal), typeof(ScaleAnimator), typeof(AnchorContainer), typeof(Delayer));
+			var root = Boot.Build.Modal("reset_modal", typeof(ResetModal));
 			var modal = root.GetComponent<ResetModal>();
 			modal.Delayer = root.GetComponent<Delayer>();
-			root.GetComponent<AnchorContainer>().AnchorSettings = Boot.Build.Anchor(AnchorManager.Anchor.MiddleCenter, Vector2.zero);
-
-			modal.BackgroundFader = Boot.Build.ModalFader(root.transform);
+			modal.BackgroundFader = root.GetComponentInChildren<Fader>();
 
 			modal.Stars = new ResetStarfall[6];
 			for (var i = 0; i < modal.Stars.Length; i++)

@@ -29,10 +29,9 @@ namespace Boot
 				Boot.Build.Anchor(AnchorManager.Anchor.SW, new Vector2(80, 80))[0]
 			};
 
-			var panel = Boot.Build.Make("cb_preview_panel", null, new Vector3(0, 120, -5), typeof(Canvas), typeof(ScaleAnimator));
+			var panel = Boot.Build.Make("cb_preview_panel", null, new Vector3(0, 120, -5), typeof(ScaleAnimator));
 			panel.transform.localScale = Vector3.zero;
 			var preview = Boot.Build.Make("cb_preview", panel.transform, typeof(ColorBlindPreview), typeof(PositionAnimator), typeof(Delayer)).GetComponent<ColorBlindPreview>();
-			preview.PanelCanvas = panel.GetComponent<Canvas>();
 			preview.PanelScaleAnimator = panel.GetComponent<ScaleAnimator>();
 			preview.PositionAnimator = preview.GetComponent<PositionAnimator>();
 			preview.Delayer = preview.GetComponent<Delayer>();

@@ -43,62 +43,36 @@ namespace Boot
 			return slide.gameObject;
 		}
 
+		public static GameObject TutorialPre0103()
+		{
+			return HintSlide<TutorialPre0103, TutorialSpritePre0103>("tutorial_pre0103", (slide, hint) =>
+				{ hint.Center = Below; slide.Element = hint; Labels(hint, out slide.GoalText, out slide.FailText); });
+		}
+
 		public static GameObject TutorialPre0102()
 		{
-			TutorialPre0102 slide = Slide<TutorialPre0102>("tutorial_pre0102");
-			TutorialSpritePre0102 hint = Hint<TutorialSpritePre0102>(slide);
-			hint.Center = Below;
-			slide.Element = hint;
-			return slide.gameObject;
+			return HintSlide<TutorialPre0102, TutorialSpritePre0102>("tutorial_pre0102", (slide, hint) => { hint.Center = Below; slide.Element = hint; });
 		}
 
 		public static GameObject Tutorial0103()
 		{
-			Tutorial0103 slide = Slide<Tutorial0103>("tutorial_0103");
-			TutorialSprite0103 hint = Hint<TutorialSprite0103>(slide);
-			hint.Center = Below;
-			slide.Element = hint;
-			return slide.gameObject;
-		}
-
-		public static GameObject TutorialPre0103()
-		{
-			TutorialPre0103 slide = Slide<TutorialPre0103>("tutorial_pre0103");
-			TutorialSpritePre0103 hint = Hint<TutorialSpritePre0103>(slide);
-			hint.Center = Below;
-			slide.Element = hint;
-			slide.GoalText = Label("goal_text", hint.transform, -60);
-			slide.FailText = Label("fail_text", hint.transform, 60);
-			return slide.gameObject;
+			return HintSlide<Tutorial0103, TutorialSprite0103>("tutorial_0103", (slide, hint) => { hint.Center = Below; slide.Element = hint; });
 		}
 
 		public static GameObject Tutorial0104()
 		{
-			Tutorial0104 slide = Slide<Tutorial0104>("tutorial_0104");
-			TutorialSprite0104 hint = Hint<TutorialSprite0104>(slide);
-			hint.Center = Below;
-			slide.Element = hint;
-			return slide.gameObject;
-		}
-
-		public static GameObject TutorialPre0104()
-		{
-			TutorialPre0104 slide = Slide<TutorialPre0104>("tutorial_pre0104");
-			TutorialSpritePre0104 hint = Hint<TutorialSpritePre0104>(slide);
-			hint.Center = Below;
-			slide.Element = hint;
-			slide.GoalText = Label("goal_text", hint.transform, -60);
-			slide.FailText = Label("fail_text", hint.transform, 60);
-			return slide.gameObject;
+			return HintSlide<Tutorial0104, TutorialSprite0104>("tutorial_0104", (slide, hint) => { hint.Center = Below; slide.Element = hint; });
 		}
 
 		public static GameObject Tutorial0105()
 		{
-			Tutorial0105 slide = Slide<Tutorial0105>("tutorial_0105");
-			TutorialSprite0105 hint = Hint<TutorialSprite0105>(slide);
-			hint.Center = BelowRight;
-			slide.Element = hint;
-			return slide.gameObject;
+			return HintSlide<Tutorial0105, TutorialSprite0105>("tutorial_0105", (slide, hint) => { hint.Center = BelowRight; slide.Element = hint; });
+		}
+
+		public static GameObject TutorialPre0104()
+		{
+			return HintSlide<TutorialPre0104, TutorialSpritePre0104>("tutorial_pre0104", (slide, hint) =>
+				{ hint.Center = Below; slide.Element = hint; Labels(hint, out slide.GoalText, out slide.FailText); });
 		}
 
 		static T Slide<T>(string name) where T : TutorialSlide
@@ -106,10 +80,16 @@ namespace Boot
 			return Boot.Build.Make(name, null, typeof(T)).GetComponent<T>();
 		}
 
-		/// <summary>A hint, named after its slide (hint_pre0102): a 240 by 120 placeholder that its element fades by its colour animator.</summary>
-		static T Hint<T>(TutorialSlide slide) where T : TutorialElement
+		/// <summary>
+		/// A slide with its hint, named after it (hint_pre0102): a 240 by 120 placeholder that its element fades
+		/// by its colour animator. Each slide and hint class declares its own fields, which join sets.
+		/// </summary>
+		static GameObject HintSlide<TSlide, THint>(string name, System.Action<TSlide, THint> join)
+			where TSlide : TutorialSlide where THint : TutorialElement
 		{
-			return Faded(slide.name.Replace("tutorial", "hint"), slide.transform, new Vector3(0, 0, -2), 240, 120).gameObject.AddComponent<T>();
+			TSlide slide = Slide<TSlide>(name);
+			join(slide, Faded(name.Replace("tutorial", "hint"), slide.transform, new Vector3(0, 0, -2), 240, 120).gameObject.AddComponent<THint>());
+			return slide.gameObject;
 		}
 
 		/// <summary>A sprite that is off and transparent, with the colour animator that fades it.</summary>
@@ -119,6 +99,15 @@ namespace Boot
 			sprite.color = new Color(1, 1, 1, 0);
 			sprite.enabled = false;
 			return sprite.gameObject.AddComponent<SpriteColorAnimator>();
+		}
+
+		/// <summary>
+		/// The goal and fail texts of a pre-game slide, left and right on its hint.
+		/// </summary>
+		static void Labels(Component hint, out Text goal, out Text fail)
+		{
+			goal = Label("goal_text", hint.transform, -60);
+			fail = Label("fail_text", hint.transform, 60);
 		}
 
 		/// <summary>A transparent text on the hint, with the animator the slide fades it by.</summary>
