@@ -1,11 +1,8 @@
-using UnityEngine;
-using Xunit;
-
 public class CameraTests : PlayTest
 {
     public CameraTests()
     {
-        Start(0, 0);
+        Start("i", 1);
         Type("wait 1");
     }
 

@@ -1,17 +1,8 @@
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
-using Assets.Torvavan.Seldelio;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
-
 /// <summary>
 /// The level editor through the real start, saving into a temporary Assets/Resources/Levels that is
 /// both the working directory's and the engine's resource root.
 /// </summary>
-public class EditorTests : GameTest
+public class EditorTests : PlayTest
 {
     private readonly string dir = Directory.CreateTempSubdirectory().FullName;
     private readonly string cwd = Directory.GetCurrentDirectory();
@@ -20,6 +11,8 @@ public class EditorTests : GameTest
     public EditorTests()
     {
         Directory.CreateDirectory(Path.Combine(dir, "Assets", "Resources", "Levels"));
+        // The game scene that Test opens plays the game's own music.
+        Directory.CreateSymbolicLink(Path.Combine(dir, "Assets", "Resources", "Audio"), Path.Combine(RepoRoot, "Assets", "Resources", "Audio"));
         Directory.SetCurrentDirectory(dir);
         Resources.Root = Path.Combine(dir, "Assets", "Resources");
         Engine.LoadScene("level_editor");
@@ -86,23 +79,16 @@ public class EditorTests : GameTest
     [Fact]
     public void TestPlaysTheLevelInTheMainSceneWithoutKeepingAScore()
     {
-        string level = null;
-        var testing = false;
-        var episode = -1;
-        Engine.RegisterScene("main_scene", () =>
-        {
-            level = Globals.CurrentLevel;
-            testing = Globals.IsTesting;
-            episode = Globals.CurrentLevelScore != null ? Globals.CurrentEpisodeIndex : -1;
-        });
-
-        Type("type mine", "gui Test");
-
+        Type("click hexsquare_x4_y5", "type mine", "gui Save Level", "gui Test");
         Assert.Equal("main_scene", Engine.SceneName);
-        Assert.Equal("mine", level);
-        Assert.True(testing);
-        // The game scene colours by the episode and shows a score, even for an editor opened directly.
-        Assert.Equal(0, episode);
+        UntilPreScramble();
+        Scramble();
+
+        // A ring of one colour is in place however it turns: the first move wins.
+        DragRing(new XY(1, 2), new XY(2, 2));
+        Type("wait 6");
+        Assert.Equal(GameInterfaceManager.GameState.WinMenu, GM.InterfaceManager.State);
+        Assert.DoesNotContain("lvl", File.ReadAllText(Prefs));
     }
 
     [Fact]

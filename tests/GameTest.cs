@@ -1,11 +1,5 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Reflection;
-using Assets.Torvavan.Seldelio;
-using UnityEngine;
-using Xunit;
 
 /// <summary>
 /// Base of the tests that go through the real start: a fresh engine, the scenes registered as Main

@@ -1,11 +1,3 @@
-using Assets.Torvavan.Seldelio;
-using Torvavan.Hex;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
-using State = GameInterfaceManager.GameState;
-
 public class HardModeTests : PlayTest
 {
     [Fact]
@@ -14,7 +6,7 @@ public class HardModeTests : PlayTest
         // A saved settings version keeps the first-run upgrade from granting the unlock at start.
         PlayerPrefs.SetInt("settings_version", 1);
         for (var level = 1; level < 6; level++) new LevelScore(0, level) { Stars = Stars.Zen }.SaveScore();
-        Start(0, 0);
+        Start("i", 1);
         UntilPreScramble();
         Assert.False(Globals.IsHardModeUnlocked);
         Scramble();
@@ -35,8 +27,8 @@ public class HardModeTests : PlayTest
     [Fact]
     public void AHardModeWinOverTheMoveParMissesTheSmartStar()
     {
-        Globals.IsHardMode = true;
-        Start(0, 0);
+        PlayerPrefs.SetInt("sound_settings", 8); // hard mode unlocked
+        Start("i_hard", 1);
         UntilPreScramble();
         Scramble();
 

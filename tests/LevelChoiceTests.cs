@@ -1,18 +1,5 @@
-using System.Linq;
-using Assets.Torvavan.Seldelio;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
-
 public class LevelChoiceTests : GameTest
 {
-    public LevelChoiceTests()
-    {
-        // main_scene is another job's; an empty one shows that it was asked for.
-        Engine.RegisterScene("main_scene", () => { });
-    }
-
     [Fact]
     public void TheGridShowsSavedStarsOpensWhatTheyEarnAndLoadsTheChosenLevel()
     {
@@ -46,6 +33,7 @@ public class LevelChoiceTests : GameTest
         Assert.Equal("main_menu", Engine.SceneName);
         Type("wait 0.6");
         Assert.Equal("main_scene", Engine.SceneName);
+        Assert.Equal("0104", Get.GM().CurrentPiecePlane.LoadedBoard.Name);
     }
 
     [Fact]

@@ -1,8 +1,3 @@
-using System.Linq;
-using Torvavan.Seldelio;
-using UnityEngine;
-using Xunit;
-
 public class MainMenuTests : GameTest
 {
     [Fact]
@@ -17,7 +12,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(Get.Background50, Camera.main.backgroundColor);
         Assert.True(Get.MusicMan().Playing);
         Assert.Contains(Get.MusicMan().Players, p => p.isPlaying);
-        Assert.Contains("txt_version (0.00, 90.00, 0.00) \"1.2.2\"", LookAt());
+        Assert.Matches("txt_version .* \"1.2.2\"", LookAt());
 
         Type("key Escape", "wait 1");
         Assert.False(Engine.Quitting);

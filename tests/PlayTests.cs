@@ -1,21 +1,11 @@
-using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
-using System.Linq;
-using Assets.Torvavan.Seldelio;
-using Torvavan.Hex;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
-using State = GameInterfaceManager.GameState;
 
 public class PlayTests : PlayTest
 {
     [Fact]
     public void ALevelIsPlayedToTheWinItsStarSavedAndTheNextLevelOffered()
     {
-        Start(0, 0);
+        Start("i", 1);
         UntilPreScramble();
         // 0101 scrambles by two counter-clockwise turns of its red axis at (1, 3), which take the
         // orange piece it shares with the yellow axis below from under the axis to its upper right.
@@ -42,7 +32,7 @@ public class PlayTests : PlayTest
     [Fact]
     public void ThePauseMenuResumesMutesAndRestartsAndEscapeBeforeTheScrambleLeaves()
     {
-        Start(0, 0);
+        Start("i", 1);
         UntilPreScramble();
         Scramble();
 
@@ -74,7 +64,7 @@ public class PlayTests : PlayTest
     [Fact]
     public void ScramblingRulesTurnNegativeOnesCounterClockwiseAndTheZenTrackerCountsRightPieces()
     {
-        Start(0, 1);
+        Start("i", 2);
         UntilPreScramble();
         Assert.Equal(new[] { "3,2 ccw", "1,1 cw" }, Scramble());
         Assert.Equal(3, Plane.WrongPlaces);
@@ -96,7 +86,7 @@ public class PlayTests : PlayTest
     [Fact]
     public void ScramblingRulesShortOfTheScrambleMovesAreToppedUpWithRandomTurnsBothWays()
     {
-        Start(0, 1);
+        Start("i", 2);
         UntilPreScramble();
         Plane.LoadedBoard.ScrambleMoves = 12;
 
@@ -115,9 +105,9 @@ public class PlayTests : PlayTest
     [Fact]
     public void HardModeStarsGoToTimeAndMovesWithinParAndFewerMovesAreSaved()
     {
-        Globals.IsHardMode = true;
         new LevelScore(0, 0) { Moves = 3 }.SaveScore();
-        Start(0, 0);
+        PlayerPrefs.SetInt("sound_settings", 8); // hard mode unlocked
+        Start("i_hard", 1);
         UntilPreScramble();
         Scramble();
 
@@ -136,7 +126,7 @@ public class PlayTests : PlayTest
     public void FastForwardSkipsTheIntro()
     {
         PlayerPrefs.SetInt("sound_settings", 8);
-        Start(0, 1);
+        Start("i", 2);
         Type("wait 1", "click btn_fast_forward");
         Assert.Equal(State.PreScramble, GM.InterfaceManager.State);
         Assert.All(Plane.GetComponentsInChildren<Piece>(), piece => Assert.Equal(Vector3.one, piece.transform.localScale));
@@ -155,14 +145,15 @@ public abstract class PlayTest : GameTest
         return Find(name).GetComponent<Renderer>().enabled && Find(name).GetComponent<Collider>().enabled;
     }
 
-    /// <summary>Chooses a level as the level grid's ClickLevel does, and opens the main_scene.</summary>
-    protected static void Start(int episode, int level)
+    /// <summary>Opens a level as a player does: play on the main menu, the episode's button (btn_episode_i,
+    /// btn_episode_i_hard, ...) and the level's tile, numbered from 1. The levels before it are won, so its
+    /// tile is open.</summary>
+    protected void Start(string episode, int level)
     {
-        Globals.CurrentEpisodeIndex = episode;
-        Globals.CurrentLevelIndex = level;
-        Globals.CurrentLevel = Get.Levels[episode, level];
-        Globals.CurrentLevelScore = new LevelScore(episode, level);
-        Engine.LoadScene("main_scene");
+        for (var before = 0; before < level - 1; before++) new LevelScore(0, before) { Stars = Stars.Zen }.SaveScore();
+        Engine.LoadScene("main_menu");
+        Type("wait 3", "click btn_play", "wait 2", "click btn_episode_" + episode, "wait 2");
+        Type(string.Format("click btn_level_{0:00}", level), "wait 1.1");
     }
 
     /// <summary>Waits out the intro, until the scramble button takes clicks.</summary>

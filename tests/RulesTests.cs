@@ -1,10 +1,4 @@
 using System;
-using System.IO;
-using Torvavan.Hex;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
 
 public class BoardSetupTests
 {

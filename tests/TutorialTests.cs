@@ -1,13 +1,9 @@
-using UnityEngine;
-using Xunit;
-using State = GameInterfaceManager.GameState;
-
 public class TutorialTests : PlayTest
 {
     [Fact]
     public void Level0102ShowsItsPreGameSlideBeforeTheScrambleAndHidesItWhenPlayStarts()
     {
-        Start(0, 1);
+        Start("i", 2);
         UntilPreScramble();
         var hint = Find("hint_pre0102").GetComponent<SpriteRenderer>();
         Assert.True(hint.enabled);
@@ -21,7 +17,7 @@ public class TutorialTests : PlayTest
     [Fact]
     public void Level0101ShowsItsCursorOnlyInPlayAndHidesItInThePauseMenu()
     {
-        Start(0, 0);
+        Start("i", 1);
         UntilPreScramble();
         var cursor = Find("cursor_outline").GetComponent<SpriteRenderer>();
         Assert.False(cursor.enabled);
