@@ -24,13 +24,15 @@ namespace Boot
 			var previews = new ClickEpisodePreview[4];
 			for (var i = 0; i < 4; i++)
 			{
-				var preview = Boot.Build.Button<ClickEpisodePreview>("preview_episode_" + Numerals[i] + "_hard", root.transform, new Vector3(-300 + 200 * i, 20, -16), 200, 0.6f);
+				var preview = Boot.Build.Button<ClickEpisodePreview>("preview_episode_" + Numerals[i] + "_hard", root.transform,
+					new Vector3(-300 + 200 * i, 20, -16), 200, 0.6f);
 				preview.EpisodeIndex = i;
 				preview.ScaleAnimator = preview.GetComponent<ScaleAnimator>();
 				preview.gameObject.AddComponent<MeshColorAnimator>();
 				preview.GetComponentInChildren<TextMesh>().text = Numerals[i].ToUpper();
 				preview.IconAnimator = preview.transform.GetChild(0).gameObject.AddComponent<SpriteColorAnimator>();
-				preview.FrameColorAnimator = Boot.Build.Sprite("frame", preview.transform, new Vector3(0, 0, 0.5f), 210, 210).gameObject.AddComponent<SpriteColorAnimator>();
+				preview.FrameColorAnimator = Boot.Build.Sprite("frame", preview.transform, new Vector3(0, 0, 0.5f), 210, 210)
+					.gameObject.AddComponent<SpriteColorAnimator>();
 				preview.LockIcon = Boot.Build.Sprite("lock", preview.transform, new Vector3(0, 0, -3), 60, 60);
 				preview.LockScaleAnimator = preview.LockIcon.gameObject.AddComponent<ScaleAnimator>();
 				previews[i] = preview;

@@ -32,7 +32,8 @@ namespace Boot
 				episode.FrameColorAnimator = episode.Border.gameObject.AddComponent<SpriteColorAnimator>();
 				if (hard) episode.LockIcon = Boot.Build.Sprite("lock", go.transform, new Vector3(0, 0, -3), 60, 60);
 				var place = Boot.Build.Anchor(AnchorManager.Anchor.MiddleCenter, new Vector2(-300 + 200 * (i % 4), hard ? -140 : 60))[0];
-				go.AddComponent<AnchorSized>().AnchorSettings = new[] { place, Boot.Build.Anchor(AnchorManager.Anchor.NW, new Vector2(230, -90))[0], place };
+				go.AddComponent<AnchorSized>().AnchorSettings =
+					new[] { place, Boot.Build.Anchor(AnchorManager.Anchor.NW, new Vector2(230, -90))[0], place };
 				go.AddComponent<PositionAnimator>();
 				go.AddComponent<MeshColorAnimator>();
 				go.AddComponent<Bouncer>();
@@ -46,7 +47,9 @@ namespace Boot
 			menu.LevelButtonList = new ClickLevel[12];
 			for (var i = 0; i < 12; i++)
 			{
-				var go = Boot.Build.Make(string.Format("btn_level_{0:00}", i + 1), levels.transform, typeof(MeshRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Button), typeof(ClickLevel), typeof(ScaleAnimator), typeof(Delayer), typeof(Bouncer), typeof(AnchorSized));
+				var go = Boot.Build.Make(string.Format("btn_level_{0:00}", i + 1), levels.transform, typeof(MeshRenderer), typeof(BoxCollider2D),
+					typeof(AudioSource), typeof(Button), typeof(ClickLevel), typeof(ScaleAnimator), typeof(Delayer), typeof(Bouncer),
+					typeof(AnchorSized));
 				go.GetComponent<BoxCollider2D>().size = new Vector2(180, 135);
 				go.transform.localScale = new Vector3(0.0001f, 0.0001f, 1);
 				var anchor = go.GetComponent<AnchorSized>();

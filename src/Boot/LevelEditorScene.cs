@@ -17,7 +17,9 @@ namespace Boot
 			manager.GetComponent<LevelEditorManager>().PrefabBoardSquare = Engine.BuildAsset(Square);
 		}
 
-		/// <summary>One hex square of radius 24, flat top.</summary>
+		/// <summary>
+		/// One hex square of radius 24, flat top.
+		/// </summary>
 		static GameObject Square()
 		{
 			var square = Boot.Build.Make("hexsquare", null, typeof(MeshRenderer), typeof(BoxCollider), typeof(LevelEditorSquare));

@@ -57,7 +57,8 @@ namespace Boot
 
 			Boot.Build.Button<ClickQuit>("btn_quit", container.transform, new Vector3(560, -280, 0), 100, 0.0001f);
 
-			var manager = Boot.Build.Make("menu_manager", null, typeof(MenuManager), typeof(Delayer), typeof(BackgroundColorAnimator)).GetComponent<MenuManager>();
+			var manager = Boot.Build.Make("menu_manager", null, typeof(MenuManager), typeof(Delayer),
+				typeof(BackgroundColorAnimator)).GetComponent<MenuManager>();
 			manager.MainMenuPositionAnimator = container.GetComponent<PositionAnimator>();
 			manager.WaitIcon = Boot.Build.Sprite("wait_icon", null, new Vector3(0, 0, -5), 48, 48).gameObject.AddComponent<SpriteColorAnimator>();
 			LevelChoiceBuilder.Build(container, play, manager);

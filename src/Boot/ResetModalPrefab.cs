@@ -29,7 +29,8 @@ namespace Boot
 				star.AddComponent<PositionAnimator>();
 				star.AddComponent<Animator>();
 				modal.Stars[i] = star.AddComponent<ResetStarfall>();
-				modal.Stars[i].ShadowAnimator = Boot.Build.Sprite("shadow", star.transform, new Vector3(0, -4, 1), 64, 64).gameObject.AddComponent<SpriteColorAnimator>();
+				modal.Stars[i].ShadowAnimator = Boot.Build.Sprite("shadow", star.transform, new Vector3(0, -4, 1), 64, 64)
+					.gameObject.AddComponent<SpriteColorAnimator>();
 			}
 			modal.ResetLevel3 = Preview("reset_level3", root.transform, new Vector3(150, 10, -16));
 			modal.ResetLevel2 = Preview("reset_level2", root.transform, new Vector3(-150, 10, -16));
@@ -39,15 +40,19 @@ namespace Boot
 			return root;
 		}
 
-		/// <summary>A level preview in its frame, with its number and the lock that fades in over it.</summary>
+		/// <summary>
+		/// A level preview in its frame, with its number and the lock that fades in over it.
+		/// </summary>
 		private static ResetPreviewFader Preview(string name, Transform parent, Vector3 localPosition)
 		{
-			var fader = Boot.Build.Make(name, parent, localPosition, typeof(MeshRenderer), typeof(MeshColorAnimator), typeof(ResetPreviewFader)).GetComponent<ResetPreviewFader>();
+			var fader = Boot.Build.Make(name, parent, localPosition, typeof(MeshRenderer), typeof(MeshColorAnimator),
+				typeof(ResetPreviewFader)).GetComponent<ResetPreviewFader>();
 			fader.ColorAnimator = fader.GetComponent<MeshColorAnimator>();
 			fader.LevelPreview = Boot.Build.Sprite("preview", fader.transform, new Vector3(0, 0, -1), 160, 160);
 			fader.LevelPreview.transform.localScale = new Vector3(0.8f, 0.8f, 1);
 			fader.PreviewScaleAnimator = fader.LevelPreview.gameObject.AddComponent<ScaleAnimator>();
-			fader.NumColorAnimator = Boot.Build.Sprite("number", fader.transform, new Vector3(0, -100, -1), 32, 32).gameObject.AddComponent<SpriteColorAnimator>();
+			fader.NumColorAnimator = Boot.Build.Sprite("number", fader.transform, new Vector3(0, -100, -1), 32, 32)
+				.gameObject.AddComponent<SpriteColorAnimator>();
 			var padlock = Boot.Build.Sprite("lock", fader.transform, new Vector3(0, 0, -2), 48, 48);
 			padlock.color = new Color(1, 1, 1, 0);
 			fader.LockColorAnimator = padlock.gameObject.AddComponent<SpriteColorAnimator>();

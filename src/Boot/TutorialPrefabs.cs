@@ -20,12 +20,15 @@ namespace Boot
 		static readonly Vector2 Below = new Vector2(1, 3);
 		static readonly Vector2 BelowRight = new Vector2(0, 3);
 
-		/// <summary>The cursor that drags an orange piece around the anchored axis: outline, inner and
-		/// shadow, each with its normal and pressed sprite.</summary>
+		/// <summary>
+		/// The cursor that drags an orange piece around the anchored axis: outline, inner and shadow, each
+		/// with its normal and pressed sprite.
+		/// </summary>
 		public static GameObject Tutorial0101()
 		{
 			Tutorial0101 slide = Slide<Tutorial0101>("tutorial_0101");
-			GameObject go = Boot.Build.Make("tutorial_cursor", slide.transform, new Vector3(0, 0, -2), typeof(Delayer), typeof(ArcPositionAnimator), typeof(TutorialCursor));
+			GameObject go = Boot.Build.Make("tutorial_cursor", slide.transform, new Vector3(0, 0, -2), typeof(Delayer), typeof(ArcPositionAnimator),
+				typeof(TutorialCursor));
 			TutorialCursor cursor = go.GetComponent<TutorialCursor>();
 			cursor.SpriteOutlineAnimator = Faded("cursor_outline", go.transform, new Vector3(0, 0, -1), 90, 96);
 			cursor.SpriteOutlineRenderer = cursor.SpriteOutlineAnimator.Renderer;
@@ -51,7 +54,8 @@ namespace Boot
 
 		public static GameObject TutorialPre0102()
 		{
-			return HintSlide<TutorialPre0102, TutorialSpritePre0102>("tutorial_pre0102", (slide, hint) => { hint.Center = Below; slide.Element = hint; });
+			return HintSlide<TutorialPre0102, TutorialSpritePre0102>("tutorial_pre0102",
+				(slide, hint) => { hint.Center = Below; slide.Element = hint; });
 		}
 
 		public static GameObject Tutorial0103()
@@ -92,7 +96,9 @@ namespace Boot
 			return slide.gameObject;
 		}
 
-		/// <summary>A sprite that is off and transparent, with the colour animator that fades it.</summary>
+		/// <summary>
+		/// A sprite that is off and transparent, with the colour animator that fades it.
+		/// </summary>
 		static SpriteColorAnimator Faded(string name, Transform parent, Vector3 localPosition, float width, float height)
 		{
 			SpriteRenderer sprite = Boot.Build.Sprite(name, parent, localPosition, width, height);
@@ -110,7 +116,9 @@ namespace Boot
 			fail = Label("fail_text", hint.transform, 60);
 		}
 
-		/// <summary>A transparent text on the hint, with the animator the slide fades it by.</summary>
+		/// <summary>
+		/// A transparent text on the hint, with the animator the slide fades it by.
+		/// </summary>
 		static Text Label(string name, Transform hint, float x)
 		{
 			Text text = Boot.Build.Make(name, hint, new Vector3(x, 0, -1), typeof(Text), typeof(UiTextColorAnimator)).GetComponent<Text>();
