@@ -11,8 +11,12 @@ public class SettingsTests : GameTest
     public void SoundAndMusicTurnedOffStayOffAfterARestart()
     {
         Engine.LoadScene("main_menu");
-        Type("wait 3", "click btn_settings", "wait 2", "click btn_sound_container", "click btn_music_container", "wait 1");
-        Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        Type("wait 3", "click btn_settings", "wait 2", "click btn_sound_container", "click btn_music_container");
+        for (var i = 0; i < 30; i++)
+        {
+            Type("wait 0.1");
+            Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        }
         Assert.Equal(3, PlayerPrefs.GetInt("sound_settings"));
 
         ResetGlobals();

@@ -316,7 +316,7 @@ namespace UnityEngine
 
         public AudioSource() { all.Add(this); }
 
-        public bool isPlaying { get { return playing && !paused && delay <= 0; } }
+        public bool isPlaying { get { return playing && !paused; } }
 
         public float time
         {
