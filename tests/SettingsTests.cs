@@ -11,7 +11,9 @@ public class SettingsTests : GameTest
     public void SoundAndMusicTurnedOffStayOffAfterARestart()
     {
         Engine.LoadScene("main_menu");
-        Type("wait 3", "click btn_settings", "wait 2", "click btn_sound_container", "click btn_music_container");
+        Type("wait 3", "click btn_settings");
+        Assert.True(Find("btn_settings").GetComponent<AudioSource>().isPlaying);
+        Type("wait 2", "click btn_sound_container", "click btn_music_container");
         for (var i = 0; i < 30; i++)
         {
             Type("wait 0.1");
@@ -21,7 +23,9 @@ public class SettingsTests : GameTest
 
         ResetGlobals();
         Engine.LoadScene("main_menu");
-        Type("wait 3", "click btn_settings", "wait 2");
+        Type("wait 3", "click btn_settings");
+        Assert.False(Find("btn_settings").GetComponent<AudioSource>().isPlaying);
+        Type("wait 2");
 
         Assert.True(Globals.IsSoundMute);
         Assert.True(Globals.IsMusicMute);

@@ -1,6 +1,7 @@
 using System;
 using Torvavan;
 using Torvavan.Animators;
+using Torvavan.Seldelio;
 using UnityEngine;
 
 namespace Boot
@@ -55,10 +56,20 @@ namespace Boot
 			var go = Make(name, parent, localPosition, typeof(MeshRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Button), typeof(T), typeof(ScaleAnimator));
 			go.GetComponent<BoxCollider2D>().size = new Vector2(size, size);
 			go.transform.localScale = new Vector3(scale, scale, 1);
+			Sounds(go.GetComponent<Button>());
 			Sprite("icon", go.transform, new Vector3(0, 0, -1), size * 0.6f, size * 0.6f).gameObject.AddComponent<RotationAnimator2D>();
 			Text("label", go.transform, new Vector3(0, 0, -2), "");
 			Sprite("shadow", go.transform, new Vector3(0, -6, 1), size, size);
 			return go.GetComponent<T>();
+		}
+
+		/// <summary>
+		/// A button's press and release sounds: the two click clips.
+		/// </summary>
+		public static void Sounds(Button button)
+		{
+			button.DownSound = Get.SfxClickDown();
+			button.UpSound = Get.SfxClickUp();
 		}
 
 		/// <summary>A modal's full-screen fader, in front of the modal; its collider, once the fader

@@ -48,6 +48,7 @@ namespace Boot
 			{
 				var go = Boot.Build.Make(string.Format("btn_level_{0:00}", i + 1), levels.transform, typeof(MeshRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Button), typeof(ClickLevel), typeof(ScaleAnimator), typeof(Delayer), typeof(Bouncer), typeof(AnchorSized));
 				go.GetComponent<BoxCollider2D>().size = new Vector2(180, 135);
+				Boot.Build.Sounds(go.GetComponent<Button>());
 				go.transform.localScale = new Vector3(0.0001f, 0.0001f, 1);
 				var anchor = go.GetComponent<AnchorSized>();
 				anchor.Container = levels.GetComponent<AnchorContainer>();

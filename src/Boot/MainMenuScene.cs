@@ -45,6 +45,8 @@ namespace Boot
 			play.gameObject.AddComponent<Delayer>();
 			play.gameObject.AddComponent<PositionAnimator>();
 			play.gameObject.AddComponent<Bouncer>();
+			play.DownSound = play.ExpandedDownSound = Get.SfxClickDown();
+			play.UpSound = play.ExpandedUpSound = Get.SfxClickUp();
 
 			var settings = Boot.Build.Button<ClickSettings2>("btn_settings", container.transform, new Vector3(-560, -280, 0), 100, 0.0001f);
 			settings.gameObject.AddComponent<Anchored>().AnchorSettings = new[]
@@ -54,6 +56,8 @@ namespace Boot
 			};
 			settings.gameObject.AddComponent<Delayer>();
 			settings.gameObject.AddComponent<PositionAnimator>();
+			settings.DownSound = settings.ExpandedDownSound = Get.SfxClickDown();
+			settings.UpSound = settings.ExpandedUpSound = Get.SfxClickUp();
 
 			Boot.Build.Button<ClickQuit>("btn_quit", container.transform, new Vector3(560, -280, 0), 100, 0.0001f);
 

@@ -311,12 +311,12 @@ namespace UnityEngine
         public float volume = 1;
         public float pitch = 1;
         private bool playing, paused;
-        private float delay;
+        private float delay, oneShot;
         private float position;
 
         public AudioSource() { all.Add(this); }
 
-        public bool isPlaying { get { return playing && !paused; } }
+        public bool isPlaying { get { return playing && !paused || oneShot > 0; } }
 
         public float time
         {
@@ -340,7 +340,7 @@ namespace UnityEngine
             delay = seconds;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1) { oneShot = Math.Max(oneShot, clip.length); }
         public void Pause() { paused = true; }
         public void UnPause() { paused = false; }
 
@@ -355,6 +355,7 @@ namespace UnityEngine
             all.RemoveAll(s => s.destroyed || (s.gameObject != null && s.gameObject.destroyed));
             foreach (var s in all.ToList())
             {
+                s.oneShot = Math.Max(0, s.oneShot - dt);
                 if (!s.playing || s.paused || s.gameObject == null || s.gameObject.isAsset) continue;
                 if (s.delay > 0)
                 {
