@@ -40,6 +40,8 @@ public class SettingsTests : GameTest
         Engine.LoadScene("main_menu");
         Type("wait 3", "click btn_settings", "wait 2", "click btn_about_container", "wait 1");
         Assert.Equal(MenuState.AboutMenu, Get.MM().State);
+        Type("look");
+        Assert.Contains("\"Hex puzzle" + System.Environment.NewLine + "by torvavan", Output.ToString());
         Assert.False(Find("btn_settings").GetComponent<Renderer>().enabled);
         Assert.False(Find("btn_sound_container").GetComponent<Renderer>().enabled);
 

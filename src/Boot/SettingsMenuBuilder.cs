@@ -52,6 +52,17 @@ namespace Boot
 			var about = Boot.Build.Sprite("about_box", null, new Vector3(10000, 10000, -5), 800, 500);
 			about.transform.localScale = new Vector3(0.0001f, 0.0001f, 1);
 			manager.AboutBox = about.gameObject.AddComponent<ScaleAnimator>();
+			var thanks = Boot.Build.Text("about_text", about.transform, new Vector3(0, 80, -1), "");
+			var loader = thanks.gameObject.AddComponent<AboutLoader>();
+			loader.ThanksMesh = thanks;
+			loader.Lines = new[] { "Hex puzzle", "by torvavan", "Thanks for playing." };
+			var link = Boot.Build.Text("about_link", about.transform, new Vector3(0, -160, -1), "example.com");
+			Boot.Build.Text("about_link_shadow", link.transform, new Vector3(0, -4, 1), "example.com");
+			link.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(300, 50);
+			var linkText = link.gameObject.AddComponent<LinkText>();
+			linkText.Url = "https://example.com/about/";
+			linkText.MainColor = link.color;
+			linkText.HoverColor = ResourceManager.LighterBlue;
 		}
 
 		/// <summary>A settings sub-button, k places right of the settings button, hidden as Button.Hide leaves it.</summary>
