@@ -1,23 +1,24 @@
-using System.IO;
-using Assets.Torvavan.Seldelio;
-using Torvavan.Seldelio;
-using Torvavan.Seldelio.Models;
-using UnityEngine;
-using Xunit;
-
 public class SettingsTests : GameTest
 {
     [Fact]
     public void SoundAndMusicTurnedOffStayOffAfterARestart()
     {
         Engine.LoadScene("main_menu");
-        Type("wait 3", "click btn_settings", "wait 2", "click btn_sound_container", "click btn_music_container", "wait 1");
-        Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        Type("wait 3", "click btn_settings");
+        Assert.True(Find("btn_settings").GetComponent<AudioSource>().isPlaying);
+        Type("wait 2", "click btn_sound_container", "click btn_music_container");
+        for (var i = 0; i < 30; i++)
+        {
+            Type("wait 0.1");
+            Assert.DoesNotContain(Get.MusicMan().Players, p => p.isPlaying);
+        }
         Assert.Equal(3, PlayerPrefs.GetInt("sound_settings"));
 
         ResetGlobals();
         Engine.LoadScene("main_menu");
-        Type("wait 3", "click btn_settings", "wait 2");
+        Type("wait 3", "click btn_settings");
+        Assert.False(Find("btn_settings").GetComponent<AudioSource>().isPlaying);
+        Type("wait 2");
 
         Assert.True(Globals.IsSoundMute);
         Assert.True(Globals.IsMusicMute);
@@ -32,6 +33,8 @@ public class SettingsTests : GameTest
         Engine.LoadScene("main_menu");
         Type("wait 3", "click btn_settings", "wait 2", "click btn_about_container", "wait 1");
         Assert.Equal(MenuState.AboutMenu, Get.MM().State);
+        Type("look");
+        Assert.Contains("\"Hex puzzle" + System.Environment.NewLine + "Turn the rings", Output.ToString());
         Assert.False(Find("btn_settings").GetComponent<Renderer>().enabled);
         Assert.False(Find("btn_sound_container").GetComponent<Renderer>().enabled);
 

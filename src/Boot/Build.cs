@@ -1,6 +1,7 @@
 using System;
 using Torvavan;
 using Torvavan.Animators;
+using Torvavan.Seldelio;
 using UnityEngine;
 
 namespace Boot
@@ -26,7 +27,9 @@ namespace Boot
 			return Make(name, parent, Vector3.zero, components);
 		}
 
-		/// <summary>A drawn object: a sprite renderer with a blank placeholder of the given size.</summary>
+		/// <summary>
+		/// A drawn object: a sprite renderer with a blank placeholder of the given size.
+		/// </summary>
 		public static SpriteRenderer Sprite(string name, Transform parent, Vector3 localPosition, float width, float height)
 		{
 			var renderer = Make(name, parent, localPosition, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
@@ -43,7 +46,8 @@ namespace Boot
 
 		public static AnchorSettings[] Anchor(global::AnchorManager.Anchor anchors, Vector2 margin)
 		{
-			return new[] { new AnchorSettings { Anchors = anchors, Margin = margin, MarginTypeX = global::AnchorManager.MarginType.Absolute, MarginTypeY = global::AnchorManager.MarginType.Absolute } };
+			return new[] { new AnchorSettings { Anchors = anchors, Margin = margin, MarginTypeX = global::AnchorManager.MarginType.Absolute,
+				MarginTypeY = global::AnchorManager.MarginType.Absolute } };
 		}
 
 		/// <summary>
@@ -52,13 +56,24 @@ namespace Boot
 		/// </summary>
 		public static T Button<T>(string name, Transform parent, Vector3 localPosition, float size, float scale) where T : ClickBehaviour
 		{
-			var go = Make(name, parent, localPosition, typeof(MeshRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Button), typeof(T), typeof(ScaleAnimator));
+			var go = Make(name, parent, localPosition, typeof(MeshRenderer), typeof(BoxCollider2D), typeof(AudioSource), typeof(Button), typeof(T),
+				typeof(ScaleAnimator));
 			go.GetComponent<BoxCollider2D>().size = new Vector2(size, size);
 			go.transform.localScale = new Vector3(scale, scale, 1);
+			Sounds(go.GetComponent<Button>());
 			Sprite("icon", go.transform, new Vector3(0, 0, -1), size * 0.6f, size * 0.6f).gameObject.AddComponent<RotationAnimator2D>();
 			Text("label", go.transform, new Vector3(0, 0, -2), "");
 			Sprite("shadow", go.transform, new Vector3(0, -6, 1), size, size);
 			return go.GetComponent<T>();
+		}
+
+		/// <summary>
+		/// A button's press and release sounds: the two click clips.
+		/// </summary>
+		public static void Sounds(Button button)
+		{
+			button.DownSound = Get.SfxClickDown();
+			button.UpSound = Get.SfxClickUp();
 		}
 
 		/// <summary>
@@ -105,10 +120,13 @@ namespace Boot
 			return res;
 		}
 
-		/// <summary>The music manager with its two players, which it swaps between the parts.</summary>
+		/// <summary>
+		/// The music manager with its two players, which it swaps between the parts.
+		/// </summary>
 		public static MusicManager MusicManager(string name)
 		{
-			var go = Make(name, null, typeof(AudioSource), typeof(AudioSource), typeof(MusicManager), typeof(MusicManagerVolumeAnimator), typeof(MusicManagerPitchAnimator), typeof(Delayer));
+			var go = Make(name, null, typeof(AudioSource), typeof(AudioSource), typeof(MusicManager), typeof(MusicManagerVolumeAnimator),
+				typeof(MusicManagerPitchAnimator), typeof(Delayer));
 			var music = go.GetComponent<MusicManager>();
 			music.Players = go.GetComponents<AudioSource>();
 			return music;

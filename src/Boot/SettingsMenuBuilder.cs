@@ -31,7 +31,8 @@ namespace Boot
 
 			var panel = Boot.Build.Make("cb_preview_panel", null, new Vector3(0, 120, -5), typeof(ScaleAnimator));
 			panel.transform.localScale = Vector3.zero;
-			var preview = Boot.Build.Make("cb_preview", panel.transform, typeof(ColorBlindPreview), typeof(PositionAnimator), typeof(Delayer)).GetComponent<ColorBlindPreview>();
+			var preview = Boot.Build.Make("cb_preview", panel.transform, typeof(ColorBlindPreview), typeof(PositionAnimator),
+				typeof(Delayer)).GetComponent<ColorBlindPreview>();
 			preview.PanelScaleAnimator = panel.GetComponent<ScaleAnimator>();
 			preview.PositionAnimator = preview.GetComponent<PositionAnimator>();
 			preview.Delayer = preview.GetComponent<Delayer>();
@@ -51,9 +52,22 @@ namespace Boot
 			var about = Boot.Build.Sprite("about_box", null, new Vector3(10000, 10000, -5), 800, 500);
 			about.transform.localScale = new Vector3(0.0001f, 0.0001f, 1);
 			manager.AboutBox = about.gameObject.AddComponent<ScaleAnimator>();
+			var thanks = Boot.Build.Text("about_text", about.transform, new Vector3(0, 80, -1), "");
+			var loader = thanks.gameObject.AddComponent<AboutLoader>();
+			loader.ThanksMesh = thanks;
+			loader.Lines = new[] { "Hex puzzle", "Turn the rings until every piece is home.", "Thanks for playing." };
+			var link = Boot.Build.Text("about_link", about.transform, new Vector3(0, -160, -1), "example.com");
+			Boot.Build.Text("about_link_shadow", link.transform, new Vector3(0, -4, 1), "example.com");
+			link.gameObject.AddComponent<BoxCollider2D>().size = new Vector2(300, 50);
+			var linkText = link.gameObject.AddComponent<LinkText>();
+			linkText.Url = "https://example.com/about/";
+			linkText.MainColor = link.color;
+			linkText.HoverColor = ResourceManager.LighterBlue;
 		}
 
-		/// <summary>A settings sub-button, k places right of the settings button, hidden as Button.Hide leaves it.</summary>
+		/// <summary>
+		/// A settings sub-button, k places right of the settings button, hidden as Button.Hide leaves it.
+		/// </summary>
 		private static T SubButton<T>(string name, Transform container, int k) where T : ClickBehaviour
 		{
 			var button = Boot.Build.Button<T>(name, container, new Vector3(-560 + k * 120, -280, 0), 100, 0.0001f);
@@ -61,7 +75,9 @@ namespace Boot
 			return button;
 		}
 
-		/// <summary>A piece of the preview with its shadow; solid sits right, symbol left.</summary>
+		/// <summary>
+		/// A piece of the preview with its shadow; solid sits right, symbol left.
+		/// </summary>
 		private static GameObject PreviewPiece(string name, ColorBlindPreview preview)
 		{
 			var position = name == "cb_solid" ? preview.SolidBasePos : preview.SymbolBasePos;
