@@ -81,7 +81,7 @@ public class AnchorSized : Anchored {
 			// repeated resizes do not compound.
 			size.x = OriginalSize.x*proportion.x;
 			if (ScalingTypeY == AnchorManager.ScalingType.ProportionalToOtherAxis) {
-				size.y = Size.y*proportion.x;
+				size.y = OriginalSize.y*proportion.x;
 			}
 		}
 
@@ -96,7 +96,7 @@ public class AnchorSized : Anchored {
 		} else if (SizeTypeY == AnchorManager.SizeType.Proportional && Initalized) {
 			size.y = OriginalSize.y*proportion.y;
 			if (ScalingTypeX == AnchorManager.ScalingType.ProportionalToOtherAxis) {
-				size.x = Size.x*proportion.y;
+				size.x = OriginalSize.x*proportion.y;
 			}
 		}
 

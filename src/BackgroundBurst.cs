@@ -60,6 +60,8 @@ public class BackgroundBurst : MonoBehaviour
     {
         IsAnimating = false;
         GetComponent<Renderer>().enabled = false;
+        // Back to the authored scale while hidden, so the next Display captures it as FullSize.
+        transform.localScale = FullSize;
     }
 
     /// <summary>

@@ -156,9 +156,9 @@ public class Button : MonoBehaviour {
             return;
         }
 
-        // A release counts as a click only while still over the button. The button is lifted
-        // either way.
-        if (IsOver && Input.touchCount < 2) {
+        // A release counts as a click only while still pressed and over the button. The button
+        // is lifted either way.
+        if (IsDown && IsOver && Input.touchCount < 2) {
             if (!Globals.IsSoundMute && UpSound != null) {
                 AudioSource.PlayOneShot(UpSound, SoundFxVolume);
             }

@@ -116,8 +116,8 @@ public class ClickEpisode : MenuClickBehaviour {
 
 	
 	/// <summary>
-	/// Down and hover are skipped while locked, so the locked tint stays. StateNormal is not
-	/// skipped, because MakeUnlocked relies on it.
+	/// Down, hover and normal are skipped while locked, so the locked tint stays; MakeUnlocked
+	/// clears IsLocked before it calls StateNormal.
 	/// </summary>
 	public override void StateDown() {
 		if (IsLocked) return;
@@ -130,6 +130,7 @@ public class ClickEpisode : MenuClickBehaviour {
 	}
 	
 	public override void StateNormal() {
+		if (IsLocked) return;
 		GetComponent<Renderer>().material.SetColor("_Color", ResourceManager.EpisodeColors[EpisodeIndex + (IsHardMode ? 4 : 0)]);
 	}
 }

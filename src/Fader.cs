@@ -46,6 +46,8 @@ public class Fader : MonoBehaviour {
             }
             this.IsFading = true;
             this.IsHidden = false;
+            // As InstantShow, the fade-in goes to full opacity whatever alpha MainColor held.
+            this.MainColor.a = 1.0f;
             //Set fade so it blocks further touches
             if (this.AutoBlock) {
                 // Blocking starts before the fade-in, so touches are caught during the animation
@@ -144,7 +146,7 @@ public class Fader : MonoBehaviour {
         if (this.IsFading) {
             this.Stop();
         }
-        // Show overwrites MainColor's alpha with 1, so any partial alpha set earlier is lost.
+        // Showing overwrites MainColor's alpha with 1, so any partial alpha set earlier is lost.
         this.MainColor.a = 1.0f;
         this.GetComponent<Renderer>().material.color = this.MainColor;
         this.IsHidden = false;

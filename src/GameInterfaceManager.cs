@@ -398,9 +398,8 @@ public class GameInterfaceManager : MonoBehaviour
 		Get.GM().WinMusicManager.Init(starCount);
 		
 		this.ClickScramble.Button.IsDisabled = true;
-		// The shrink's completion turns key listening back on and calls Enable, although
-		// IsDisabled was set just above.
-		this.ClickScramble.ScaleAnimator.Play(0.3f, new Vector3(0.0001f, 0.0001f, 1f), new Easing(Easings.RunningStart2), this.EnableKeyAndPlayButtonListening);
+		// Keys and the button stay off until the win buttons have grown in _DelayedWinMenu2.
+		this.ClickScramble.ScaleAnimator.Play(0.3f, new Vector3(0.0001f, 0.0001f, 1f), new Easing(Easings.RunningStart2));
 	}
 
 	public void _QuickFlash()
@@ -632,7 +631,7 @@ public class GameInterfaceManager : MonoBehaviour
 			this.ClickScramble.transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
 			this.ClickScramble.Button.IsDisabled = true;
 			this.ClickScramble.Button.Show();
-			this.ClickScramble.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), this.ClickScramble.Button.Enable);
+			this.ClickScramble.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), EnableKeyAndPlayButtonListening);
 			
 			this.ClickRestart.Button.IsDisabled = true;
 			this.ClickRestart.Button.Show();

@@ -129,16 +129,14 @@ public class HexpandableController : MonoBehaviour
             HexpandableWidget.SetExpandedWidth(settings.ExpandedWidth);
         }
 
-        // The contracted flag takes IsExpandedColliderEnabled and the expanded flag takes
-        // IsContractedColliderEnabled; presets rely on this pairing as written.
         if (settings.SetContractedCollider)
         {
-            HexpandableWidget.ContractedCollider.enabled = settings.IsExpandedColliderEnabled;
+            HexpandableWidget.ContractedCollider.enabled = settings.IsContractedColliderEnabled;
         }
 
         if (settings.SetExpandedCollider)
         {
-            HexpandableWidget.GetComponent<Collider2D>().enabled = settings.IsContractedColliderEnabled;
+            HexpandableWidget.GetComponent<Collider2D>().enabled = settings.IsExpandedColliderEnabled;
         }
     }
 }

@@ -37,6 +37,7 @@ public class MessageBox : MonoBehaviour {
 				{
 					IsActive = false;
 					IsFading = false;
+					MyMesh.text = "";
 				}
 			}
 			else

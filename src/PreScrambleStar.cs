@@ -58,7 +58,7 @@ public class PreScrambleStar : MonoBehaviour {
 	{
 		Renderer.sprite = StarEmpty;
 		Renderer.color = EmptyColor;
-		Text.color = FullColor;
+		Text.color = EmptyColor;
 		Icon.color = EmptyIconColor;
 		Renderer.GetComponent<Renderer>().enabled = true;
 		// An empty star keeps its text and icon but shows no shadow.

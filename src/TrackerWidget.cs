@@ -269,6 +269,7 @@ public class TrackerWidget : MonoBehaviour {
 
             if (Mode != TrackerMode.Hidden) {
                 ValuePositionAnimator.PlayLocal(0.4f, new Vector3(ValueExpandedPosition, 0, 0), new Easing(Easings.RunningStart2));
+                ValueScaleAnimator.Play(0.4f, Vector3.one, new Easing(Easings.Bounce));
             }
             else if (State != TrackerState.Win) {
                 ValueScaleAnimator.transform.localScale = HiddenScale;

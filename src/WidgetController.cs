@@ -178,12 +178,13 @@ public class WidgetController : MonoBehaviour {
 
 	public void _AnimateInPlayDone() {
 		IconController.ApplySetting((int) IconSetting.Hidden);
-		// Bounce stays disabled from a pause until the in-play animation has finished.
+		// Bounce stays disabled from a pause until the in-play animation has finished, or SetInPlay.
 		NoBounce = false;
 	}
 
 	public void SetInPlay() {
 		State = WidgetState.InPlay;
+		NoBounce = false;
 		transform.localPosition = OriginalLocalPos + _contractedLocalOffset;
 		transform.localScale = Vector3.one;
 		ValueController.ApplySetting((int) ValueSetting.Contracted);

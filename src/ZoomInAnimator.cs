@@ -33,8 +33,8 @@ public class ZoomInAnimator : MonoBehaviour {
 				IsActive = false;
 				transform.localScale = DestinationScale;
 			} else {
-				// Progress is driven only by Multiplier, which nothing here updates from
-				// CurrentTime.
+				TimeFraction = CurrentTime / Duration;
+				Multiplier = TimeFraction;
 				transform.localScale = NewScale();
 			}
 		}

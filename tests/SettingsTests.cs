@@ -70,5 +70,7 @@ public class SettingsTests : GameTest
         Engine.LoadScene("main_menu");
         Type("wait 3", "click btn_settings", "wait 2", "click btn_reset_container", "wait 2");
         Assert.NotNull(Find("reset_modal(Clone)"));
+        // Its fader has faded in to full opacity behind it.
+        Assert.Equal(1, Find("modal_fader").GetComponent<Renderer>().material.color.a);
     }
 }

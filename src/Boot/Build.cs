@@ -90,7 +90,6 @@ namespace Boot
 			fader.GetComponent<BoxCollider2D>().size = new Vector2(Screen.width, Screen.height);
 			fader.GetComponent<BoxCollider2D>().enabled = false;
 			fader.GetComponent<MeshRenderer>().sharedMaterial.color = new Color(0, 0, 0, 0);
-			fader.GetComponent<Fader>().MainColor = new Color(0, 0, 0, 0.6f);
 			return root;
 		}
 
