@@ -325,6 +325,7 @@ public class BoardController : MonoBehaviour
                 if (piece != null)
                 {
                     piece.ScaleAnimator.Stop();
+                    piece.ColorAnimator.Stop();
                     piece.SetColor(ResourceManager.PieceColors[(int)piece.Type]);
                     // Pieces are reset to unit scale here, not to PieceNormalScale.
                     piece.transform.localScale = Vector3.one;
@@ -435,7 +436,7 @@ public class BoardController : MonoBehaviour
     }
 
     /// <summary>
-    /// The easing argument is filled in but never used; all three zooms always use Smooth easing.
+    /// Without an easing, the pause and panorama zooms use RunningStart and the normal zoom Bounce.
     /// </summary>
     public void PauseZoom(float speed = 0.4f, Easing easing = null)
     {
@@ -443,7 +444,7 @@ public class BoardController : MonoBehaviour
         {
             easing = new Easing(Easings.RunningStart);
         }
-        ScaleAnimator.Play(speed, new Vector3(PauseScale, PauseScale, 1), new Easing(Easings.Smooth));
+        ScaleAnimator.Play(speed, new Vector3(PauseScale, PauseScale, 1), easing);
     }
 
     public void PanoramaZoom(float speed = 0.4f, Easing easing = null)
@@ -452,7 +453,7 @@ public class BoardController : MonoBehaviour
         {
             easing = new Easing(Easings.RunningStart);
         }
-        ScaleAnimator.Play(speed, new Vector3(PanoramaScale, PanoramaScale, 1), new Easing(Easings.Smooth));
+        ScaleAnimator.Play(speed, new Vector3(PanoramaScale, PanoramaScale, 1), easing);
     }
 
     public void NormalZoom(float speed = 0.4f, Easing easing = null)
@@ -461,7 +462,7 @@ public class BoardController : MonoBehaviour
         {
             easing = new Easing(Easings.Bounce);
         }
-        ScaleAnimator.Play(speed, new Vector3(NormalScale, NormalScale, 1), new Easing(Easings.Smooth));
+        ScaleAnimator.Play(speed, new Vector3(NormalScale, NormalScale, 1), easing);
     }
 
     /// <summary>

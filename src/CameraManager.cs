@@ -325,10 +325,6 @@ public class CameraManager : MonoBehaviour
 		}
 		CurrentZoom = zoom;
 
-		// Rebuilds the bounds centred on the origin at the new zoom, dropping any offset the old
-		// bounds had.
-		CameraBounding = new Rect(-CameraWidth*CurrentZoom/2, -OriginalSize*CurrentZoom, 
-		                          CameraWidth*CurrentZoom, CameraHeight*CurrentZoom);
 		foreach (Zoomable z in ZoomableList)
 		{
 		}
@@ -392,8 +388,8 @@ public class CameraManager : MonoBehaviour
 
 			if (accelerationZoom < 0)
 			{ // Zooming out, so we need to slide the camera towards the center, wherever that is as we go.
-				// A zero pan re-clamps the camera so the shrinking bounds check pulls it back
-				// inside as the view grows.
+				// A zero pan re-clamps the camera, pulling it back inside the bounds as the view
+				// grows.
 				PanBy(new Vector2(0, 0));
 			}
 			else if (center.HasValue) {

@@ -201,8 +201,8 @@ public class DragRotation : MonoBehaviour
     public void OnMouseExit()
     {
         IsOver = false;
-        // While dragging, the highlight and cached neighbors are kept; EndDragging clears them if
-        // the pointer has left by then.
+        // While dragging, the highlight and cached neighbors are kept; EndDragging clears them, as
+        // the ring may have moved this piece to new neighbors.
         if (PlatformManager.IsDesktop && !IsDragging)
         {
             FixHexScaleSize();
@@ -424,7 +424,7 @@ public class DragRotation : MonoBehaviour
         DragStart = Vector2.zero;
         AngleStart = 0f;
         OldAngle = 0f;
-        if (PlatformManager.IsDesktop && !IsOver)
+        if (PlatformManager.IsDesktop)
         {
             FixHexScaleSize();
             _lastClosest = -1;

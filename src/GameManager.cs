@@ -383,8 +383,9 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void Pause() {
-		// PauseStarted is recorded only while the plane is active. Unpause adds idle time under
-		// the same condition, so pauses outside play never count as idle time.
+		// PauseStarted is recorded only while the plane is active, outside tutorial mode and the
+		// pause animation. Unpause adds idle time under the same condition, so other pauses never
+		// count as idle time.
 		if (!PauseAnim && !IsTutorialMode && CurrentPiecePlane.IsActive) {
 			PauseStarted = Time.time;
 		}
@@ -395,7 +396,7 @@ public class GameManager : MonoBehaviour {
 	public void Unpause() {
 		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
 		IsPaused = false;
-		if (CurrentPiecePlane.IsActive) {
+		if (!PauseAnim && !IsTutorialMode && CurrentPiecePlane.IsActive) {
 			CurrentPiecePlane.IdleTime += Time.time - PauseStarted;
 		}
 	}

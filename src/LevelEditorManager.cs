@@ -49,6 +49,12 @@ public class LevelEditorManager : MonoBehaviour {
 		NormalizePosition();
 		XY normalizedXY = NormalizePosition();
 
+		// With nothing painted there is no size, and no level to write.
+		if (normalizedXY.X < 1) {
+			Common.P("ERROR: Nothing painted to save as {0}", levelName);
+			return;
+		}
+
 		BoardSetup board = new BoardSetup(normalizedXY.X, normalizedXY.Y, 1f, 0);
 		board.Name = levelName;
 

@@ -362,9 +362,9 @@ public class Piece : GridObject
             NextColor = color;
             ColorChangeSpeed = speed;
             ColorChangeDelay = secondDelay;
-            // The colour passes through black first; the second half then fades to NextColor after
+            // The colour passes through white first; the second half then fades to NextColor after
             // secondDelay.
-            ColorAnimator.Play(speed, Color.black, delay, _ToWhiteThenColor2);
+            ColorAnimator.Play(speed, Color.white, delay, _ToWhiteThenColor2);
         } else
         {
             // With no speed the material colour is set at once, not the renderer colour the

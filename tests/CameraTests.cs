@@ -41,14 +41,14 @@ public class CameraTests : PlayTest
         Type("wait 1");
         Assert.Equal(0, Cam.transform.position.y);
 
-        // Zoomed in by half, the bounds are 1.5 times the view at zoom 1: 540 above the centre,
-        // of which the view's own half height of 240 takes its share.
+        // Zoomed in by half, the bounds stay the view at zoom 1: 360 above the centre, of which
+        // the view's own half height of 240 takes its share.
         Input.Key(KeyCode.UpArrow, false);
         Type("key KeypadPlus", "wait 0.5");
         Input.Key(KeyCode.LeftArrow, true);
         Input.Key(KeyCode.UpArrow, true);
         Type("wait 6");
-        Assert.Equal(540 - 240, Cam.transform.position.y, 2);
-        Assert.Equal(-(960 - 1280 / 1.5f / 2), Cam.transform.position.x, 2);
+        Assert.Equal(360 - 240, Cam.transform.position.y, 2);
+        Assert.Equal(-(640 - 1280 / 1.5f / 2), Cam.transform.position.x, 2);
     }
 }

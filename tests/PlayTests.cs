@@ -131,6 +131,18 @@ public class PlayTests : PlayTest
         Assert.Equal(State.PreScramble, GM.InterfaceManager.State);
         Assert.All(Plane.GetComponentsInChildren<Piece>(), piece => Assert.Equal(Vector3.one, piece.transform.localScale));
     }
+
+    [Fact]
+    public void FastForwardDuringTheYellowStageLeavesAPieceOfAllThreeColoursBrown()
+    {
+        PlayerPrefs.SetInt("sound_settings", 8);
+        Start("i", 12);
+        // The brown piece at (2, 2) beside the yellow axis is still red, its blend to orange pending.
+        var brown = (Piece)Plane.Get(2, 2);
+        while (!brown.ColorAnimator.IsActive) Type("wait 0.05");
+        Type("click btn_fast_forward", "wait 2");
+        Assert.Equal(ResourceManager.PieceColors[(int)PieceType.Brown], brown.ColorAnimator.Renderer.color);
+    }
 }
 
 /// <summary>A level opened as the level grid opens it, and the moves of its play.</summary>
