@@ -1,18 +1,28 @@
 using System;
+using System.Globalization;
 
 public class BoardSetupTests
 {
     [Fact]
     public void ToJsonReadsBackTheSameBoard()
     {
-        var board = new BoardSetup(3, 2) { Name = "t", TimePar = 40, MovesPar = 7, Composition = "comp", HasTutorial = true, CustomScale = 0.5f };
+        var board = new BoardSetup(3, 2) { Name = "t", TimePar = 40, MovesPar = 7, Composition = "comp", HasTutorial = true, CustomScale = 0.5f,
+            TutorialBoardAnchor = new XY(2, 1), TutorialAnchorOffset = new XY(-30, 15) };
         board.PieceList[1, 1] = PieceType.RedAxis;
         board.PieceList[2, 0] = PieceType.Green;
         board.ScramblingRules = new[] { new XY(1, 1), new XY(-1, -1) };
         board.LockedAxes = new[] { new XY(2, 0) };
         board.CountPieces();
 
-        var read = BoardSetup.FromJSON(board.ToJSON());
+        // Saved where the decimal separator is a comma.
+        var culture = CultureInfo.CurrentCulture;
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        CultureInfo.CurrentCulture = comma;
+        var json = board.ToJSON();
+        CultureInfo.CurrentCulture = culture;
+
+        var read = BoardSetup.FromJSON(json);
 
         Assert.Equal(PieceType.RedAxis, read.PieceList[1, 1]);
         Assert.Equal(PieceType.Green, read.PieceList[2, 0]);
@@ -23,6 +33,8 @@ public class BoardSetupTests
         Assert.Equal(1, read.Pieces);
         Assert.True(read.HasTutorial);
         Assert.Equal(0.5f, read.CustomScale);
+        Assert.Equal(new XY(2, 1), read.TutorialBoardAnchor);
+        Assert.Equal(new XY(-30, 15), read.TutorialAnchorOffset);
         Assert.Equal("comp", read.Composition);
         Assert.Equal(40, read.TimePar);
     }

@@ -34,7 +34,7 @@ namespace Torvavan
 				i++;
 			}
 			Output += ")";
-			P(Output);
+			P("{0}", Output);
 		}
 		
 		/// <summary>

@@ -49,7 +49,7 @@ namespace Torvavan.Animators {
 		public static float InOutQuintic(float t) {
 			var t2 = t*t;
 			var t3 = t2*t;
-			return 6*t3*t2 + -15*t2*t2 + 10*t2;
+			return 6*t3*t2 + -15*t2*t2 + 10*t3;
 		}
 
 		public static float SuperBounce(float t) {

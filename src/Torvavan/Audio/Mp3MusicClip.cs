@@ -103,7 +103,7 @@ namespace Torvavan.Audio
             }
 
             c--;
-            EndIndex = (Segments - c) * 192;
+            EndIndex = Samples - c * 192;
         }
 
         public void Init()

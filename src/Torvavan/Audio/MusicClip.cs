@@ -107,7 +107,7 @@ namespace Torvavan.Audio
 			i--;
 			// With i blocks of trailing silence, EndIndex is the sample position where that
 			// silence begins.
-			EndIndex = (Segments - i) * SEGMENT_SIZE;
+			EndIndex = Samples - i * SEGMENT_SIZE;
 		}
 	}
 }

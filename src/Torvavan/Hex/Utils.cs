@@ -82,12 +82,11 @@ namespace Torvavan.Hex {
 		//// Board Utilities
 		////
 		////
+		// One generator for every call, so calls in quick succession don't share a seed.
+		static System.Random rng = new System.Random();
+
 		public static void ShuffleList(IList list)
 		{
-           	// A new generator per call; calls in quick succession may share a seed and shuffle
-           	// alike.
-           	System.Random rng = new System.Random();
-
             int n = list.Count;
             // Fisher-Yates: each position swaps with a random position at or before it, so every
             // order is equally likely.
@@ -200,10 +199,10 @@ namespace Torvavan.Hex {
 		
 		public static bool operator == (XY a, XY b)
 		{
-			// A null left operand gives false, so null == null is false and null != null is true.
+			// A null left operand equals only null.
 			if (((object)a) == null) 
 			{
-				return false;
+				return ((object)b) == null;
 			}
 	        return a.Equals(b);
 		}

@@ -461,10 +461,11 @@ namespace Torvavan.Seldelio {
 
 		public static BackgroundGlow BackgroundGlow {
 			get {
-				// ?? checks the plain C# reference, not Unity's destroyed state, so a glow
-				// destroyed with its scene stays cached and is never looked up again.
-				return _backgroundGlow ?? 
-					(_backgroundGlow = GameObject.Find("background_glow").GetComponent<BackgroundGlow>());
+				// Unity's == also sees a glow destroyed with its scene, so it is looked up again.
+				if (_backgroundGlow == null) {
+					_backgroundGlow = GameObject.Find("background_glow").GetComponent<BackgroundGlow>();
+				}
+				return _backgroundGlow;
 			}
 		}
 

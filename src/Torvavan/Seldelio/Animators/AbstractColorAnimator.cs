@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Torvavan.Seldelio.Animators
 {
 	/// <summary>
-	/// Tweens a target colour linearly over Duration seconds; subclasses decide which component
-	/// gets the colour.
+	/// Tweens a target colour with an easing over Duration seconds; subclasses decide which
+	/// component gets the colour.
 	/// </summary>
 	public abstract class AbstractColorAnimator
 	{
@@ -28,8 +28,7 @@ namespace Torvavan.Seldelio.Animators
 				}
 				else
 				{
-					// UseEasing is stored but not applied; progress is linear.
-					UpdateColor(Color.Lerp(FromColor, ToColor, TimeNow / Duration));
+					UpdateColor(Color.Lerp(FromColor, ToColor, UseEasing(TimeNow / Duration)));
 				}
 				
 			}

@@ -62,9 +62,11 @@ namespace Torvavan.Seldelio.Animators
 			// This is animating!
 			if(IsActive)
 			{
-				// Retargeting mid-animation extends the end time and keeps FromScale, so the scale
-				// may jump to the new path.
-				Duration = TimeNow + duration;
+				// Retargeting mid-animation starts again from the current scale, so it continues
+				// without a jump.
+				FromScale = TargetGameObject.transform.localScale;
+				TimeNow = 0f;
+				Duration = duration;
 				ScaleDiff = new Vector2(scale.x - FromScale.x, scale.y - FromScale.y);
 				Progress = TimeNow / Duration;
 				ToScale = new Vector3(scale.x, scale.y, FromScale.z);

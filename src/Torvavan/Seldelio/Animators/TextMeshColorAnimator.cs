@@ -8,11 +8,11 @@ namespace Torvavan.Seldelio.Animators
 		private TextMesh _myMesh;
 		
 		/// <summary>
-		/// Cached on first use, so changing TargetGameObject later keeps the earlier TextMesh.
+		/// Cached on first use, and looked up again when TargetGameObject changes.
 		/// </summary>
 		public TextMesh MyMesh {
 			get {
-				if (_myMesh == null) {
+				if (_myMesh == null || _myMesh.gameObject != TargetGameObject) {
 					_myMesh = TargetGameObject.GetComponent<TextMesh>();
 				}
 				return _myMesh;

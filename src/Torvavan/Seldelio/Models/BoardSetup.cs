@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Torvavan.Hex;
 using SimpleJSON;
 
@@ -153,7 +154,7 @@ namespace Torvavan.Seldelio.Models
                 string.Format("\"Version\": {0}", CURRENT_VERSION),
                 string.Format("\"Width\": {0}", Width),
                 string.Format("\"Height\": {0}", Height),
-                string.Format("\"SizeRatio\": {0}", SizeRatio),
+                string.Format(CultureInfo.InvariantCulture, "\"SizeRatio\": {0}", SizeRatio),
                 string.Format("\"ScrambleMoves\": {0}", ScrambleMoves),
                 string.Format("\"Axes\": {0}", Axes),
                 string.Format("\"Pieces\": {0}", Pieces),
@@ -170,12 +171,12 @@ namespace Torvavan.Seldelio.Models
                 string.Format("\"TutorialBoardAnchor\": [{0}, {1}]", TutorialBoardAnchor.X, TutorialBoardAnchor.Y),
                 string.Format("\"TutorialAnchorOffset\": [{0}, {1}]", TutorialAnchorOffset.X, TutorialAnchorOffset.Y),
                 string.Format("\"ScramblesPerAxis\": {0}", ScramblesPerAxis),
-                string.Format("\"MinimumScrambleRatio\": {0}", MinimumScrambleRatio),
+                string.Format(CultureInfo.InvariantCulture, "\"MinimumScrambleRatio\": {0}", MinimumScrambleRatio),
                 string.Format("\"TimePar\": {0}", TimePar),
                 string.Format("\"MovesPar\": {0}", MovesPar),
                 string.Format("\"Orientation\": {0}", Orientation),
                 string.Format("\"DisableZoom\": {0}", DisableZoom),
-                string.Format("\"CustomScale\": {0}", CustomScale),
+                string.Format(CultureInfo.InvariantCulture, "\"CustomScale\": {0}", CustomScale),
                 string.Format("\"PieceList\": [\n\t\t[{0}]\n\t]", string.Join("],\n\t\t[", pieceListList.ToArray())),
                 string.Format("\"LockedAxes\": {0}", lockedAxesList),
                 string.Format("\"ScramblingRules\": {0}", scramblingRules)
@@ -216,6 +217,17 @@ namespace Torvavan.Seldelio.Models
                 board.Version = 3;
                 board.UpgradeFrom3to4();
             }
+            else if (data["Version"].AsInt == 4)
+            {
+                board.Version = 4;
+                board.UpgradeFrom4to5();
+                board.UpgradeFrom5to6();
+            }
+            else if (data["Version"].AsInt == 5)
+            {
+                board.Version = 5;
+                board.UpgradeFrom5to6();
+            }
             // Each block below reads only the fields that exist from its version onward. Fields
             // missing in JSON read as 0 or false, not the constructor defaults.
             if (board.Version > 2)
@@ -223,9 +235,8 @@ namespace Torvavan.Seldelio.Models
                 board.HasPreTutorial = data["HasPreTutorial"].AsBool;
                 board.HasTutorial = data["HasTutorial"].AsBool;
                 board.HasPostTutorial = data["HasPostTutorial"].AsBool;
-                // Anchors are always reset to zero, so their saved values are never read back.
-                board.TutorialBoardAnchor = new XY(0, 0);
-                board.TutorialAnchorOffset = new XY(0, 0);
+                board.TutorialBoardAnchor = new XY(data["TutorialBoardAnchor"][0].AsInt, data["TutorialBoardAnchor"][1].AsInt);
+                board.TutorialAnchorOffset = new XY(data["TutorialAnchorOffset"][0].AsInt, data["TutorialAnchorOffset"][1].AsInt);
                 // A level of version 3 or later that lacks ScramblesPerAxis gets 0 here, not 5.
                 board.ScramblesPerAxis = data["ScramblesPerAxis"].AsInt;
                 board.TimePar = data["TimePar"].AsInt;
