@@ -59,7 +59,7 @@ public class LevelEditorBoard : Grid {
 				GameObject squareGameObject = (GameObject)Instantiate(
 					prefab, new Vector3(
 						x * (1.5f * SquareRadius + SquareSpacing) + SquareSpacing + this.transform.position.x,
-						y * (1.7320508f * SquareRadius + SquareSpacing) + ((x % 2) * (0.8660254f * SquareRadius + SquareSpacing / 2f)) + SquareSpacing + this.transform.position.y, 
+						y * (Utils.HEIGHT_RATIO * SquareRadius + SquareSpacing) + ((x % 2) * (Utils.OMEGA * SquareRadius + SquareSpacing / 2f)) + SquareSpacing + this.transform.position.y, 
 						this.transform.position.z - SquareZ), 
 					Quaternion.identity);
 				

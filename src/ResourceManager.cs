@@ -207,7 +207,7 @@ public class ResourceManager : MonoBehaviour
         // Throws if no TextAsset exists at name.
         var file = (TextAsset)Resources.Load(name, typeof(TextAsset));
 
-        return (string)file.text;
+        return file.text;
     }
     
     public static BoardSetup LoadLevelFile(string levelName)

@@ -30,7 +30,7 @@ public class SquarePlane : Grid
 
     public float SolvedRatio {
         // Zero loaded pieces gives a division by zero.
-        get { return 1f - (float)this.WrongPlaces/(float)this.LoadedBoard.Pieces; }
+        get { return 1f - (float)this.WrongPlaces/this.LoadedBoard.Pieces; }
     }
 
     public SquarePlane() : base(0, 0, false){}
@@ -172,7 +172,7 @@ public class SquarePlane : Grid
         // With radius 32 and spacing 1, cell (1,0) sits at x 49, y about 28.7, before the
         // transform offset.
         var px = x*(1.5f*SquareRadius + SquareSpacing) + SquareSpacing + transform.position.x;
-        var py = y*(1.7320508f*SquareRadius + SquareSpacing) + x%2*(0.8660254f*SquareRadius + SquareSpacing/2f) +
+        var py = y*(Utils.HEIGHT_RATIO*SquareRadius + SquareSpacing) + x%2*(Utils.OMEGA*SquareRadius + SquareSpacing/2f) +
                SquareSpacing + transform.position.y;
         var pz = transform.position.z - SquareZ;
 
@@ -201,15 +201,12 @@ public class SquarePlane : Grid
 	public void RandomRotate(int loops = 20)
 	{
         List<Piece> axis = new List<Piece>();
-        Piece g;
 
         foreach(Piece obj in ObjectList)
         {
-            g = obj;
-
-            if (g != null && g.IsAxis)
+            if (obj != null && obj.IsAxis)
             {
-                axis.Add(g);
+                axis.Add(obj);
             }
         }
 
