@@ -186,7 +186,7 @@ public class GameInterfaceManager : MonoBehaviour
 			int rightPieceCount = Get.GM().CurrentPiecePlane.LoadedBoard.Pieces - Get.GM().CurrentPiecePlane.WrongPlaces;
 			// Divides by the board's piece count, so a board with zero pieces would give a NaN or
 			// infinite ratio.
-			float rightRatio = (float) rightPieceCount / (float) Get.GM().CurrentPiecePlane.LoadedBoard.Pieces;
+			float rightRatio = (float) rightPieceCount / Get.GM().CurrentPiecePlane.LoadedBoard.Pieces;
 
 			Get.GM().BackgroundChange(rightRatio);
 		
@@ -210,8 +210,6 @@ public class GameInterfaceManager : MonoBehaviour
 				// animation falls through the Playing check and does nothing.
 				this.State = GameState.PauseMenu;
 
-				Vector3 b1FullSize = this.ButtonFullSize;
-				
 				this.ClickScramble.Anchored.SetActiveAnchorSettings(2);
 				this.ClickScramble.AnimateToNewPos(instant, false);
 				this.ClickScramble.TransitionPlayButton(instant);
@@ -233,15 +231,15 @@ public class GameInterfaceManager : MonoBehaviour
 					// land on a half-grown button.
 					this.ClickMusic.Button.IsDisabled = true;
 					this.ClickMusic.Button.Show();
-					this.ClickMusic.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.4f, this.ClickMusic.Button.Enable);
+					this.ClickMusic.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.4f, this.ClickMusic.Button.Enable);
 					
 					this.ClickSound.Button.IsDisabled = true;
 					this.ClickSound.Button.Show();
-					this.ClickSound.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.5f, this.ClickSound.Button.Enable);
+					this.ClickSound.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.5f, this.ClickSound.Button.Enable);
 					
 					this.ClickRestart.Button.IsDisabled = true;
 					this.ClickRestart.Button.Show();
-					this.ClickRestart.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.4f, this.ClickRestart.Button.Enable);
+					this.ClickRestart.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.4f, this.ClickRestart.Button.Enable);
 					
 					this.ClickBack.Anchored.SetActiveAnchorSettings(1);
 					// The back button jumps to its pause slot before it is shown, so it grows in
@@ -249,7 +247,7 @@ public class GameInterfaceManager : MonoBehaviour
 					this.ClickBack.transform.position = this.ClickBack.Anchored.GetReposition();
 					this.ClickBack.Button.IsDisabled = true;
 					this.ClickBack.Button.Show();
-					this.ClickBack.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.5f, this.ClickBack.Button.Enable);
+					this.ClickBack.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.5f, this.ClickBack.Button.Enable);
 
 					if(Globals.ShowBugButton)
 					{
@@ -289,19 +287,19 @@ public class GameInterfaceManager : MonoBehaviour
 			
 				// Buttons shrink to 0.001 rather than zero, and each one is hidden by the shrink's
 				// completion callback.
-				Vector3 b1Min = new Vector3(0.001f, 0.001f, 1f);
+				Vector3 min = new Vector3(0.001f, 0.001f, 1f);
 				
 				this.ClickMusic.Button.IsDisabled = true;
-				this.ClickMusic.ScaleAnimator.Play(0.3f, b1Min, new Easing(Easings.RunningStart2), this.ClickMusic.Button.Hide);
+				this.ClickMusic.ScaleAnimator.Play(0.3f, min, new Easing(Easings.RunningStart2), this.ClickMusic.Button.Hide);
 				
 				this.ClickSound.Button.IsDisabled = true;
-				this.ClickSound.ScaleAnimator.Play(0.3f, b1Min, new Easing(Easings.RunningStart2), this.ClickSound.Button.Hide);
+				this.ClickSound.ScaleAnimator.Play(0.3f, min, new Easing(Easings.RunningStart2), this.ClickSound.Button.Hide);
 				
 				this.ClickRestart.Button.IsDisabled = true;
-				this.ClickRestart.ScaleAnimator.Play(0.3f, b1Min, new Easing(Easings.RunningStart2), this.ClickRestart.Button.Hide);
+				this.ClickRestart.ScaleAnimator.Play(0.3f, min, new Easing(Easings.RunningStart2), this.ClickRestart.Button.Hide);
 				
 				this.ClickBack.Button.IsDisabled = true;
-				this.ClickBack.ScaleAnimator.Play(0.3f, b1Min, new Easing(Easings.RunningStart2), this.ClickBack.Button.Hide);
+				this.ClickBack.ScaleAnimator.Play(0.3f, min, new Easing(Easings.RunningStart2), this.ClickBack.Button.Hide);
 
 				this.BoardController.NormalZoom(0.6f);
 			
@@ -583,12 +581,12 @@ public class GameInterfaceManager : MonoBehaviour
 
 	public void _HardModeUnlockedModal()
 	{
-			Object pfModalHardMode0 = Resources.Load("Prefabs/PModalHardMode");
-			if (pfModalHardMode0 != null) 
+			Object pfModalHardMode = Resources.Load("Prefabs/PModalHardMode");
+			if (pfModalHardMode != null) 
 			{
 				// The modal is placed at z -10000 so it draws in front of the scene, then its
 				// anchors are resized and repositioned before it is shown.
-				this.HardModeUnlockModal = ((GameObject)Instantiate(pfModalHardMode0, new Vector3(0.0f, 0.0f, -10000), transform.rotation)).GetComponent<HardModeUnlockModal>();
+				this.HardModeUnlockModal = ((GameObject)Instantiate(pfModalHardMode, new Vector3(0.0f, 0.0f, -10000), transform.rotation)).GetComponent<HardModeUnlockModal>();
 				
 				this.HardModeUnlockModal.AnchorContainer.ResizeChildren();
 				this.HardModeUnlockModal.AnchorContainer.Reposition();
@@ -621,8 +619,6 @@ public class GameInterfaceManager : MonoBehaviour
 
 		public void _DelayedWinMenu2()
 		{
-			Vector3 b1FullSize = this.ButtonFullSize;
-			
 			this.ClickScramble.Anchored.SetActiveAnchorSettings(3);
 			this.ClickScramble.AnimateToNewPos(true, false);
 			this.ClickScramble.TransitionPlayButton(true);
@@ -631,17 +627,17 @@ public class GameInterfaceManager : MonoBehaviour
 			this.ClickScramble.transform.localScale = new Vector3(0.0001f, 0.0001f, 1f);
 			this.ClickScramble.Button.IsDisabled = true;
 			this.ClickScramble.Button.Show();
-			this.ClickScramble.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), EnableKeyAndPlayButtonListening);
+			this.ClickScramble.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), EnableKeyAndPlayButtonListening);
 			
 			this.ClickRestart.Button.IsDisabled = true;
 			this.ClickRestart.Button.Show();
-			this.ClickRestart.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.1f, this.ClickRestart.Button.Enable);
+			this.ClickRestart.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.1f, this.ClickRestart.Button.Enable);
 			
 			this.ClickBack.Anchored.SetActiveAnchorSettings(2);
 			this.ClickBack.transform.position = this.ClickBack.Anchored.GetReposition();
 			this.ClickBack.Button.IsDisabled = true;
 			this.ClickBack.Button.Show();
-			this.ClickBack.ScaleAnimator.Play(0.6f, b1FullSize, new Easing(Easings.Bounce), 0.2f, this.ClickBack.Button.Enable);
+			this.ClickBack.ScaleAnimator.Play(0.6f, this.ButtonFullSize, new Easing(Easings.Bounce), 0.2f, this.ClickBack.Button.Enable);
 		}
 	////////////////////////////////////////////////////////////////////////////////
 	// Screen Shot Mode

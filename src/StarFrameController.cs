@@ -77,7 +77,7 @@ public class StarFrameController : MonoBehaviour
 
 	public void ApplySetting(int index)
 	{
-		ApplySetting(Settings[(int)index]);
+		ApplySetting(Settings[index]);
 	}
 	
 	/// <summary>

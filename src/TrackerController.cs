@@ -115,7 +115,7 @@ public class TrackerController : MonoBehaviour
 	        {
                 // Bounce only plays while the piece plane is active.
                 if (Torvavan.Seldelio.Get.GM().CurrentPiecePlane.IsActive) {
-                    this.WidgetController.Bounce((float)value/(float)(BounceValue-1));
+                    this.WidgetController.Bounce((float)value/(BounceValue-1));
                 }
 	        }
 	        else if(value == -1 && Type != TrackerType.Percentage && !isWinMove)
