@@ -20,9 +20,9 @@ public class Button : MonoBehaviour {
     private AnchorSized _anchorSized;
     private AudioSource _audioSource;
 
-    public Color NormalColor = new Color(0.557f, 0.569f, 0.816f);
-    public Color OverColor = new Color(0.733f, 0.741f, 0.890f);
-    public Color ClickColor = new Color(0.388f, 0.396f, 0.569f);
+    public Color NormalColor = Get.BtnPlayNorm;
+    public Color OverColor = Get.BtnPlayOver;
+    public Color ClickColor = Get.BtnPlayDown;
 
     private Vector3 _shadowShift = Vector3.zero;
 
