@@ -75,9 +75,9 @@ public class ClickEpisode : MenuClickBehaviour {
 		LockIcon.enabled = true;
 
 		// Color is a struct, so changing alpha here leaves the shared array entry untouched.
-		var tintedNorm = ResourceManager.EpisodeDownColors[EpisodeIndex + (IsHardMode ? 4 : 0)];
-		tintedNorm.a = 0.6f;
-		GetComponent<Renderer> ().material.SetColor ("_Color", tintedNorm);
+		var lockedColor = ResourceManager.EpisodeDownColors[EpisodeIndex + (IsHardMode ? 4 : 0)];
+		lockedColor.a = 0.6f;
+		GetComponent<Renderer> ().material.SetColor ("_Color", lockedColor);
 
 		Border.color = ResourceManager.GreyBorder;
 		Icon.color = new Color(1, 1, 1, 0.4f);

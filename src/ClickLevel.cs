@@ -119,8 +119,8 @@ public class ClickLevel : MenuClickBehaviour {
 		float duration = .3f;
 		// The scale drops to 0.0001 rather than zero, which keeps the scale from becoming fully
 		// degenerate.
-		Vector3 dropAmount = new Vector3(0.0001f, 0.0001f, 1);
-		ScaleAnimator.Play(duration, dropAmount, new Easing(Easings.RunningStart2), delay, Hide);
+		Vector3 dropScale = new Vector3(0.0001f, 0.0001f, 1);
+		ScaleAnimator.Play(duration, dropScale, new Easing(Easings.RunningStart2), delay, Hide);
 	}
 	
 	public void QuickDropOut() {

@@ -9,17 +9,17 @@ public class ClickMock : MenuClickBehaviour {
 	/// <summary>
 	/// True means the next left click contracts the widget; every click flips it.
 	/// </summary>
-	bool isin = true;
+	bool isExpanded = true;
 	
 	public override void OnLeftClick() {
 		Common.P("OnLeftClick->{0}" , this);
 		
-		if (isin)
+		if (isExpanded)
 			GameObject.Find("tracker_widget").GetComponent<TrackerWidget>().Contract();
 		else
 			GameObject.Find("tracker_widget").GetComponent<TrackerWidget>().Expand();
 		
-		isin = !isin;
+		isExpanded = !isExpanded;
 	}
 	
 	

@@ -7,7 +7,7 @@ public class CloudFader : MonoBehaviour
 	public FogMover Cloud;
 	public FogMover Cloud2;
 	
-	public Color currentColor = new Color(0,0,0,0);
+	public Color hiddenColor = new Color(0,0,0,0);
 	public Color grayColor = new Color(0, 0, 0, 0.6f);
 	public GameObject Gray;
 
@@ -32,7 +32,7 @@ public class CloudFader : MonoBehaviour
 		// The collider goes off at once but the renderer only after the fade ends, so the fading
 		// overlay no longer takes clicks.
 		Gray.GetComponent<Collider>().enabled = false;
-		GrayColorAnimator.Play(speed, currentColor, new DoneCallback(_Hide2));
+		GrayColorAnimator.Play(speed, hiddenColor, new DoneCallback(_Hide2));
 	}
 	
 	public void _Hide2()

@@ -126,10 +126,10 @@ public class ColorBlindPreview : MonoBehaviour {
 
 		// Slides this whole object by the gap between the two base positions, scaled, e.g. 240 ×
 		// 0.5466667 × 1 ≈ 131.2.
-		var pos = (SolidBasePos.x - SymbolBasePos.x) * SelfPosModifier * transform.localScale.x;
+		var shiftX = (SolidBasePos.x - SymbolBasePos.x) * SelfPosModifier * transform.localScale.x;
 
 		var destPos = SelfPosStart;
-		destPos.x += pos;
+		destPos.x += shiftX;
 
 		HeaderText.text = "COLOR BLIND MODE ON";
 

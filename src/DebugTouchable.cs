@@ -17,15 +17,15 @@ public class CameraManagerBackgroundDragHandler : AbstractDragHandler {
 	public override void OnDrag (Vector2 worldPos) {
 		// lastPos is set only in OnDragStart, so each call pans by the total offset from the drag
 		// start, not from the previous frame.
-		Vector2 passInfo = lastPos - worldPos;
+		Vector2 offset = lastPos - worldPos;
 		// CameraManager is looked up on drag start, so a drag that never started leaves it null
 		// here.
-		cameraManager.PanBy(passInfo, 0, 0);
+		cameraManager.PanBy(offset, 0, 0);
 	}
 	
 	public override void OnDragEnd (Vector2 worldPos) {
-		Vector2 passInfo = lastPos - worldPos;
-		cameraManager.PanBy(passInfo, 0, 0);
+		Vector2 offset = lastPos - worldPos;
+		cameraManager.PanBy(offset, 0, 0);
 	}
 }
 

@@ -37,8 +37,8 @@ public class LevelButton : MonoBehaviour
 	/// UV rects pick half of the stars texture. UV y starts at the bottom, so y 0.5 is the top half
 	/// (unearned) and y 0 the bottom half (earned).
 	/// </summary>
-	private Rect guiNoStarScale =  new Rect(0, 0.5f, 1, 0.5f);
-	private Rect guiStarScale =  new Rect(0, 0, 1, 0.5f);
+	private Rect guiNoStarTexCoords =  new Rect(0, 0.5f, 1, 0.5f);
+	private Rect guiStarTexCoords =  new Rect(0, 0, 1, 0.5f);
 	private Rect guiTextPos;
 	private Rect star1, star2, star3;
 
@@ -93,17 +93,17 @@ public class LevelButton : MonoBehaviour
         LoadLevelImage();
 		// Stars is a bit set, so each flag picks its own star independently.
 		if ((LevelScore.Stars & Stars.Quick) > 0)
-			star1 = guiStarScale;
+			star1 = guiStarTexCoords;
 		else
-			star1 = guiNoStarScale;
+			star1 = guiNoStarTexCoords;
 		if ((LevelScore.Stars & Stars.Smart) > 0)
-			star2 = guiStarScale;
+			star2 = guiStarTexCoords;
 		else
-			star2 = guiNoStarScale;
+			star2 = guiNoStarTexCoords;
 		if ((LevelScore.Stars & Stars.Zen) > 0)
-			star3 = guiStarScale;
+			star3 = guiStarTexCoords;
 		else
-			star3 = guiNoStarScale;
+			star3 = guiNoStarTexCoords;
     }
     
     private void LoadLevelImage()

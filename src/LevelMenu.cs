@@ -13,16 +13,16 @@ public class LevelMenu : MonoBehaviour {
 	public int TotalStars;
 	public bool IsAnimating;
 	public int MoveBuffer;
-	public AnchorContainer _anchored;
+	public AnchorContainer _anchorContainer;
 
     public AnchorContainer AnchorContainer {
         get
         {
-            if (this._anchored == null)
+            if (this._anchorContainer == null)
             {
-                this._anchored = GetComponent<AnchorContainer>();
+                this._anchorContainer = GetComponent<AnchorContainer>();
             }
-            return this._anchored;
+            return this._anchorContainer;
         }
     }
 
@@ -58,7 +58,7 @@ public class LevelMenu : MonoBehaviour {
 
 	public void PopIn() {
 		float delay = 0;
-		Vector3 zDepth = new Vector3(0.0f, 3.0f, 0.0f);
+		Vector3 yOffset = new Vector3(0.0f, 3.0f, 0.0f);
 		for (int i = 0; i < LevelButtonList.Length; ++i) {
 			// Staggers the pop-in by 0.05 s per button. For example, the 10th button starts after
 			// 0.45 s.
@@ -68,9 +68,9 @@ public class LevelMenu : MonoBehaviour {
             if (i <= this.TotalStars || Globals.UnlockAllLevels)
     		{
     			LevelButtonList[i].State = ClickLevel.LevelButtonState.AllStars;
-    			LevelButtonList[i].transform.position = LevelButtonList[i].AnchorSized.GetReposition() + zDepth;
+    			LevelButtonList[i].transform.position = LevelButtonList[i].AnchorSized.GetReposition() + yOffset;
     		} else {
-    			LevelButtonList[i].transform.position = LevelButtonList[i].AnchorSized.GetReposition() - zDepth;
+    			LevelButtonList[i].transform.position = LevelButtonList[i].AnchorSized.GetReposition() - yOffset;
     		}
 			LevelButtonList[i].PopIn(delay);
 		}
