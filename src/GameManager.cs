@@ -27,7 +27,7 @@ public class GameManager : MonoBehaviour {
 	public bool IsPaused 		= false;
 	public float PauseStarted	= 0f;
 	public bool ShowTimer		= false;
-	public new bool  HideUI		= true;
+	public bool  HideUI		= true;
 
     private UnityEngine.Color oldBgColor;
 
@@ -51,10 +51,10 @@ public class GameManager : MonoBehaviour {
 		}
 	}
 
-	CloudFader _cloudFaderader;
+	CloudFader _cloudFader;
 	public CloudFader CloudFader {
 		get {
-			return _cloudFaderader ?? ( _cloudFaderader = GameObject.Find("cloud_fader").GetComponent<CloudFader>() );
+			return _cloudFader ?? ( _cloudFader = GameObject.Find("cloud_fader").GetComponent<CloudFader>() );
 		}
 	}
 
@@ -168,7 +168,7 @@ public class GameManager : MonoBehaviour {
 	#endregion
 	#region updates and maintainence
 
-	public new bool IsTutorialMode = false;
+	public bool IsTutorialMode = false;
 	public bool IsDebug     = false;
 	public int DebugEpisode = 0;
 	public int DebugLevel   = 0;
@@ -309,16 +309,16 @@ public class GameManager : MonoBehaviour {
 	}
 
 	public void BackgroundChange(float ratio) {
-		Color desitination;
+		Color destination;
 		// Below half the pieces right, the background stays at the 50% colour. Above that it
 		// blends toward the 100% colour. For example, a ratio of 0.75 gives specificRatio 0.5.
 		if (ratio < 0.5f) {
-			desitination = Get.Background50;
+			destination = Get.Background50;
 		} else {
 			float specificRatio = (ratio - 0.5f) / 0.5f;
-			desitination = Color.Lerp(Get.Background50, Get.Background100, specificRatio);
+			destination = Color.Lerp(Get.Background50, Get.Background100, specificRatio);
 		}
-		InterfaceManager.BackgroundColorAnimator.Play(1f, desitination);
+		InterfaceManager.BackgroundColorAnimator.Play(1f, destination);
 	}
 
 	public void OnGameWin() {
@@ -435,15 +435,15 @@ public class GameManager : MonoBehaviour {
 	public void SetSize(float multiplier = 1f) {
 		// All sizes scale from a base of 1 for elements, 1.05 for board squares and a radius of
 		// 34. With a multiplier of 2, the radius is 68.
-		float p = 1 * multiplier;
-		float q = 1.05f * multiplier;
-		int r = (int)(34 * multiplier);
+		float elementScale = 1 * multiplier;
+		float squareScale = 1.05f * multiplier;
+		int radius = (int)(34 * multiplier);
 
-		PrefabElement.transform.localScale 	 = new Vector3(p, p, 1);
-		PrefabBoardSquare.transform.localScale 	 = new Vector3(q, q, 1);
+		PrefabElement.transform.localScale 	 = new Vector3(elementScale, elementScale, 1);
+		PrefabBoardSquare.transform.localScale 	 = new Vector3(squareScale, squareScale, 1);
 		
-		CurrentBoard.SquareRadius = r;
-		CurrentPiecePlane.SquareRadius = r;
+		CurrentBoard.SquareRadius = radius;
+		CurrentPiecePlane.SquareRadius = radius;
 	}
 
 	// loads the level
