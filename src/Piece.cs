@@ -249,43 +249,42 @@ public class Piece : GridObject
 
             Loops += loop;
 
-            Piece last = null;
-            XY l = null;
-            XY j = null;
+            Piece held = null;
+            XY previousXY = null;
+            XY lastXY = null;
 
-            int i = 0;
             foreach (Piece p in neighbors)
             {
-                XY t = p.XY;
+                XY xy = p.XY;
                 // The first neighbour is held aside and each later one moves into the previous
                 // slot; the held piece fills the last slot after the loop, shifting the ring by
                 // one place.
-                if (last == null)
+                if (held == null)
                 {
-                    last = (Piece) Parent.Pop(p.XY);
-                    l = t;
+                    held = (Piece) Parent.Pop(p.XY);
+                    previousXY = xy;
                 }
                 else
                 {
                     Parent.Pop(p.XY);
-                    Parent.Set(l, p);
-                    l = t;
+                    Parent.Set(previousXY, p);
+                    previousXY = xy;
                 }
 
-                j = t;
+                lastXY = xy;
                 // Reparenting the neighbours to the axis lets them turn with it; SyncPositions
                 // later reparents them to the board.
                 p.transform.parent = transform;
                 p.Loops += loop;
             }
 
-            if (last != null)
+            if (held != null)
             {
-                Parent.Set(j, last);
+                Parent.Set(lastXY, held);
             }
 
             // One step is 60 degrees, a sixth of a full turn, matching the six neighbours.
-            float s = ((counterClockwise) ? 1 : -1)*60;
+            float step = ((counterClockwise) ? 1 : -1)*60;
 
             // Quaternion.Angle gives only 0 to 180, so when z and w differ in sign the angle is
             // mirrored to 360 minus it to recover the real z rotation.
@@ -301,7 +300,7 @@ public class Piece : GridObject
                 // the rest of the board while moving.
                 SetOffset(new Vector3(0, 0, -50f));
 
-                RotationAnimator.Play(speed, tz + s, new Easing(Easings.Smooth), DoneRotating);
+                RotationAnimator.Play(speed, tz + step, new Easing(Easings.Smooth), DoneRotating);
 
                 Shadow.transform.localPosition = new Vector3(transform.localPosition.x,
                                                                 transform.localPosition.y,
@@ -313,7 +312,7 @@ public class Piece : GridObject
                 Shadow.Show();
             } else
             {
-                transform.rotation = Quaternion.AngleAxis(tz + s, new Vector3(0, 0, 1));
+                transform.rotation = Quaternion.AngleAxis(tz + step, new Vector3(0, 0, 1));
                 DoneRotating();
             }
 
