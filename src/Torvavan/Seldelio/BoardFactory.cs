@@ -27,7 +27,7 @@ namespace Torvavan.Seldelio {
 			// column needs half a tile plus a small margin inset.
 			float xShift = -Screen.width / 2 + (Screen.width - adjustedBoardSize.X) / 2 + (Get.DEFAULT_RADIUS + 4f) * board.SizeRatio;
 			float yShift = -Screen.height / 2 + (Screen.height - adjustedBoardSize.Y) / 2 + 4 * board.SizeRatio;
-			int topBumper = (int)(((float)Get.DEFAULT_RADIUS * board.SizeRatio) * Get.SIN_60);
+			int topBumper = (int)((Get.DEFAULT_RADIUS * board.SizeRatio) * Get.SIN_60);
 			// A bottom-row tile sticks out by one scaled half-hex height, so the board is raised
 			// by that amount.
 			if (board.HasBottomRow) {
@@ -62,8 +62,8 @@ namespace Torvavan.Seldelio {
 
 			// calclate required scale manipulation, according to hex tile layout math.
 			float boardWidth	= board.Width * Get.DEFAULT_RADIUS * 1.5f + (Get.DEFAULT_RADIUS) * 0.5f + 10;
-			// The constant 1.7320508 is 2 × sin 60°, which is one full hex height per row.
-			float boardHeight = board.Height * Get.DEFAULT_RADIUS * 1.7320508f + (Get.DEFAULT_RADIUS * Get.SIN_60) + 10;
+			// HEIGHT_RATIO is 2 × sin 60°, which is one full hex height per row.
+			float boardHeight = board.Height * Get.DEFAULT_RADIUS * Utils.HEIGHT_RATIO + (Get.DEFAULT_RADIUS * Get.SIN_60) + 10;
 
 			if (board.HasBottomRow) {
 				boardHeight += Get.DEFAULT_RADIUS * Get.SIN_60; // room for half a hex on the iso grid
@@ -73,8 +73,8 @@ namespace Torvavan.Seldelio {
 				boardHeight -= Get.DEFAULT_RADIUS * Get.SIN_60; // room for half a hex on the iso grid
 			}
 			
-			float widthScaleNeeded = (float)UnityEngine.Screen.width / boardWidth;
-			float heightScaleNeeded = (float)UnityEngine.Screen.height / boardHeight;
+			float widthScaleNeeded = UnityEngine.Screen.width / boardWidth;
+			float heightScaleNeeded = UnityEngine.Screen.height / boardHeight;
 
 			// The smaller factor is used so neither axis overflows. For example, a 1000×500 screen
 			// with a 2000×800 board gives min(0.5, 0.625) = 0.5.
