@@ -69,8 +69,8 @@ namespace Torvavan.Animators
             // counterclockwise on its own. The sign check below widens it to 0 to 360.
             StartAngle = Quaternion.Angle(new Quaternion(0, 0, 0, 1), transform.rotation);
 
-            bool isWMinus = transform.rotation.z < 0;
-            bool isZMinus = transform.rotation.w < 0;
+            bool isZMinus = transform.rotation.z < 0;
+            bool isWMinus = transform.rotation.w < 0;
 
             // Mixed signs of z and w mean a negative turn about z. Worked example: -90 degrees
             // gives z of about -0.707 and w of about 0.707, Angle returns 90, and this turns it
@@ -144,8 +144,8 @@ namespace Torvavan.Animators
 
             StartAngle = Quaternion.Angle(new Quaternion(0, 0, 0, 1), transform.rotation);
 
-            bool isWMinus = transform.rotation.z < 0;
-            bool isZMinus = transform.rotation.w < 0;
+            bool isZMinus = transform.rotation.z < 0;
+            bool isWMinus = transform.rotation.w < 0;
 
             if (isWMinus != isZMinus)
             {

@@ -77,8 +77,8 @@ namespace Torvavan.Animators
             // two in step.
             StartAngle = Quaternion.Angle(new Quaternion(0, 0, 0, 1), transform.rotation);
 
-            bool isWMinus = transform.rotation.z < 0;
-            bool isZMinus = transform.rotation.w < 0;
+            bool isZMinus = transform.rotation.z < 0;
+            bool isWMinus = transform.rotation.w < 0;
 
             if (isWMinus != isZMinus)
             {
@@ -152,8 +152,8 @@ namespace Torvavan.Animators
 
             StartAngle = Quaternion.Angle(new Quaternion(0, 0, 0, 1), transform.rotation);
 
-            bool isWMinus = transform.rotation.z < 0;
-            bool isZMinus = transform.rotation.w < 0;
+            bool isZMinus = transform.rotation.z < 0;
+            bool isWMinus = transform.rotation.w < 0;
 
             if (isWMinus != isZMinus)
             {
