@@ -7,14 +7,14 @@ namespace Torvavan.Seldelio.Animators
 		public override void UpdateColor(Color color)
 		{
 			// The cast throws if the Renderer is not a SpriteRenderer.
-			var mr = (SpriteRenderer)TargetGameObject.GetComponent<Renderer>();
-			mr.color = color;
+			var spriteRenderer = (SpriteRenderer)TargetGameObject.GetComponent<Renderer>();
+			spriteRenderer.color = color;
 		}
 		
 		public override Color GetCurrentColor()
 		{
-			var mr = (SpriteRenderer)TargetGameObject.GetComponent<Renderer>();
-			return mr.color;
+			var spriteRenderer = (SpriteRenderer)TargetGameObject.GetComponent<Renderer>();
+			return spriteRenderer.color;
 		}
 	}
 }
