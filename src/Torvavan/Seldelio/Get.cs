@@ -66,8 +66,8 @@ namespace Torvavan.Seldelio {
 
 		public static CameraManager _cameraManager = null;
 		public static Camera _camera = null;
-		public static Zoomable Zoomable = null;
-		public static MessageBox _MessageBox = null;
+		public static Zoomable _interfaceManager = null;
+		public static MessageBox _messageBox = null;
 
 
 		private static AudioClip _sfxWin = null;
@@ -210,20 +210,20 @@ namespace Torvavan.Seldelio {
 
 		public static Zoomable InterfaceManager() {
 			
-			if (Zoomable == null) {
-				Zoomable = GameObject.Find("interface_manager").GetComponent<Zoomable>();
+			if (_interfaceManager == null) {
+				_interfaceManager = GameObject.Find("interface_manager").GetComponent<Zoomable>();
 			}
 			
-			return Zoomable;
+			return _interfaceManager;
 		}
 
 		public static MessageBox MsgBox() {
 			
-			if (_MessageBox == null) {
-				_MessageBox = GameObject.Find("message_box").GetComponent<MessageBox>();
+			if (_messageBox == null) {
+				_messageBox = GameObject.Find("message_box").GetComponent<MessageBox>();
 			}
 			
-			return _MessageBox;
+			return _messageBox;
 		}
 
 		// Get components on GameObject
