@@ -79,7 +79,7 @@ namespace Torvavan.Seldelio.Models
         }
 
         /// <summary>
-        /// A cell with the Hole flag set counts as an axis, and any other non-None cell counts as a
+        /// A cell with the _Axis flag set counts as an axis, and any other non-None cell counts as a
         /// piece.
         /// </summary>
         public void CountPieces()
