@@ -624,18 +624,18 @@ public class TrackerWidget : MonoBehaviour {
     public Vector3 GetTextScale() {
         // Longer text is drawn smaller to fit the hex: 3 characters at 1, 6 characters at 0.7. Any
         // other length, including 1, 2 or 7 and more, gets 1.1.
-        int tl = ValueMesh.text.Length;
+        int textLength = ValueMesh.text.Length;
 
-        if (tl == 3) {
+        if (textLength == 3) {
             return new Vector3(1, 1, 1);
         }
-        else if (tl == 4) {
+        else if (textLength == 4) {
             return new Vector3(0.9f, 0.9f, 1);
         }
-        else if (tl == 5) {
+        else if (textLength == 5) {
             return new Vector3(0.77f, 0.77f, 1);
         }
-        else if (tl == 6) {
+        else if (textLength == 6) {
             return new Vector3(0.7f, 0.7f, 1);
         }
 

@@ -69,9 +69,9 @@ public class TutorialCursor : TutorialElement {
 
             // Screen-space size of the sprite at scale 1, taken as the difference of two projected
             // points so the camera offset cancels.
-            var sizeRatio = Camera.main.WorldToScreenPoint(new Vector3(SpriteOutlineRenderer.sprite.bounds.size.x, SpriteOutlineRenderer.sprite.bounds.size.y, 1)) - Camera.main.WorldToScreenPoint(new Vector3(0, 0, 1));
+            var screenSize = Camera.main.WorldToScreenPoint(new Vector3(SpriteOutlineRenderer.sprite.bounds.size.x, SpriteOutlineRenderer.sprite.bounds.size.y, 1)) - Camera.main.WorldToScreenPoint(new Vector3(0, 0, 1));
             // Example: a target of 59.5 wide over a measured 119 pixels gives a scale of 0.5.
-            var finalScale = new Vector3(targetSize.x / sizeRatio.x, targetSize.y / sizeRatio.y, 1);
+            var finalScale = new Vector3(targetSize.x / screenSize.x, targetSize.y / screenSize.y, 1);
 
             transform.localScale = finalScale;
         }

@@ -80,13 +80,13 @@ public class TutorialSprite0101 : TutorialElement
 		transform.localScale = Get.GM().CurrentBoard.transform.localScale;
 
 		//Position the square to the correct spot.
-		Vector3 transparams = spriteRenderer.sprite.bounds.extents;
+		Vector3 extents = spriteRenderer.sprite.bounds.extents;
 
 		// Center picks the anchor point in units of half-extent: 0 shifts by a full extent, 1
 		// leaves the sprite centred on the object.
 		Vector3 pos = obj.transform.position + new Vector3(
-			(transparams.x - Center.x * transparams.x) * transform.localScale.x,
-			(transparams.y - Center.y * transparams.y) * transform.localScale.y,
+			(extents.x - Center.x * extents.x) * transform.localScale.x,
+			(extents.y - Center.y * extents.y) * transform.localScale.y,
 				0);
 
 		pos.z = transform.position.z;

@@ -30,11 +30,11 @@ public class TutorialSprite0103 : TutorialElement
 
 		//Position the square to the correct spot.
 		//The actual width (from bottom edge, to top edge) of the image's sprite
-		Vector3 transparams = SpriteColorAnimator.Renderer.sprite.bounds.extents;
+		Vector3 extents = SpriteColorAnimator.Renderer.sprite.bounds.extents;
 
 		Vector3 pos = obj.transform.position + new Vector3(
-												   (transparams.x - Center.x*transparams.x)*transform.localScale.x,
-												   (transparams.y - Center.y*transparams.y)*transform.localScale.y,
+												   (extents.x - Center.x*extents.x)*transform.localScale.x,
+												   (extents.y - Center.y*extents.y)*transform.localScale.y,
 												   0);
 
 		pos.z = transform.position.z;

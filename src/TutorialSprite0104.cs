@@ -30,12 +30,12 @@ public class TutorialSprite0104 : TutorialElement
 
 		//Position the square to the correct spot.
 		//The actual width (from bottom edge, to top edge) of the image's sprite
-		Vector3 transparams = SpriteColorAnimator.Renderer.sprite.bounds.extents;
+		Vector3 extents = SpriteColorAnimator.Renderer.sprite.bounds.extents;
 
 		// Center 1 centres the sprite on the object; 0 shifts it by one full extent on that axis.
 		Vector3 pos = obj.transform.position + new Vector3(
-		                                           (transparams.x - Center.x*transparams.x)*transform.localScale.x,
-		                                           (transparams.y - Center.y*transparams.y)*transform.localScale.y,
+		                                           (extents.x - Center.x*extents.x)*transform.localScale.x,
+		                                           (extents.y - Center.y*extents.y)*transform.localScale.y,
 		                                           0);
 
 		pos.z = transform.position.z;
