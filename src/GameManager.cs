@@ -324,7 +324,7 @@ public class GameManager : MonoBehaviour {
 	public void OnGameWin() {
 		if (!Globals.IsTesting) {
 			// Record play session
-			if (((int)Globals.CurrentLevelScore.Stars & 1) <= 0) {
+			if (((int)Globals.CurrentLevelScore.Stars & (int)Stars.First) <= 0) {
 				Globals.CurrentLevelScore.Stars ^= Stars.First;
 			}
 			if (Globals.IsHardMode) {
@@ -339,9 +339,9 @@ public class GameManager : MonoBehaviour {
 				if (seconds < Globals.CurrentLevelScore.Seconds) 
 					Globals.CurrentLevelScore.Seconds = seconds;
 
-				if (((int)Globals.CurrentLevelScore.Stars & 2) <= 0 && seconds <= Globals.CurrentBoardSetup.TimePar)
+				if (((int)Globals.CurrentLevelScore.Stars & (int)Stars.Second) <= 0 && seconds <= Globals.CurrentBoardSetup.TimePar)
 					Globals.CurrentLevelScore.Stars ^= Stars.Second;
-				if (((int)Globals.CurrentLevelScore.Stars & 4) <= 0 && moves <= Globals.CurrentBoardSetup.MovesPar) 
+				if (((int)Globals.CurrentLevelScore.Stars & (int)Stars.Third) <= 0 && moves <= Globals.CurrentBoardSetup.MovesPar) 
 					Globals.CurrentLevelScore.Stars ^= Stars.Third;
 			}
 			Globals.CurrentLevelScore.SaveScore();

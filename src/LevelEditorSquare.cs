@@ -41,7 +41,7 @@ public class LevelEditorSquare : GridObject {
 	public void OnLeftClick() {
 		
 		// Painted cells that are not axes are not changed by a left click.
-		if ((int)Type == 0 || ((int)Type & 8) > 0) { // Type is none or axis
+		if ((int)Type == 0 || ((int)Type & (int)PieceType._Axis) > 0) { // Type is none or axis
 			
 			// Cycles None, Red, Yellow, Blue axis and back to None.
 			switch(Type) {
