@@ -98,12 +98,12 @@ public class LevelEditorBoard : Grid {
 		for (int y = 0; y < Height; y++) {
 			for (int x = 0; x < Width; x++) {
 				
-				LevelEditorSquare squareGameObj = (LevelEditorSquare)Get(x, y);
+				LevelEditorSquare square = (LevelEditorSquare)Get(x, y);
 				
 				// Clears every non-axis cell; colour derived from axes is rebuilt in the next
 				// pass.
-				if (squareGameObj != null && (squareGameObj.Type & PieceType._Axis) == 0 ) {
-					squareGameObj.Type = PieceType._None;
+				if (square != null && (square.Type & PieceType._Axis) == 0 ) {
+					square.Type = PieceType._None;
 				}
 			}
 		}
@@ -112,12 +112,12 @@ public class LevelEditorBoard : Grid {
 		for (int y = 0; y < Height; y++) {
 			for (int x = 0; x < Width; x++) {
 				
-				LevelEditorSquare squareGameObj = (LevelEditorSquare)Get(x, y);
+				LevelEditorSquare square = (LevelEditorSquare)Get(x, y);
 
 				// Detect lit axises
-				if (squareGameObj != null && ((int)squareGameObj.Type & 8) > 0) {
+				if (square != null && ((int)square.Type & (int)PieceType._Axis) > 0) {
 					
-					List<GridObject> neighbors = NeighborList(squareGameObj.XY);
+					List<GridObject> neighbors = NeighborList(square.XY);
 					
 					foreach (LevelEditorSquare gridObj in neighbors) {
 						Common.P("gridObj = {0}", gridObj);
@@ -126,7 +126,7 @@ public class LevelEditorBoard : Grid {
 						if (gridObj != null && (gridObj.Type & PieceType._Axis) == 0) {
 							// XOR with _Axis strips the axis flag, giving the plain colour that is
 							// ORed into each neighbour, so neighbours of two axes combine colours.
-							gridObj.Type |= (squareGameObj.Type ^ PieceType._Axis);
+							gridObj.Type |= (square.Type ^ PieceType._Axis);
 						}
 					}
 				}
