@@ -37,11 +37,11 @@ public class Board : Torvavan.Hex.Grid {
 				// Cells marked None get no square object, so empty slots in the grid stay unset.
 				if (board.PieceList[x, y] != PieceType._None) {
 					GameObject boardSquare = Torvavan.Seldelio.Get.GM().PrefabBoardSquare;
-					GameObject newGem = (GameObject)Instantiate(boardSquare,
+					GameObject newSquare = (GameObject)Instantiate(boardSquare,
 						this.GetPiecePosition(x, y), Quaternion.identity);
-					newGem.transform.parent = this.transform;
-					newGem.name = string.Format("hexsquare_x{0}_y{1}", x, y);
-					this.Set(x, y, newGem);
+					newSquare.transform.parent = this.transform;
+					newSquare.name = string.Format("hexsquare_x{0}_y{1}", x, y);
+					this.Set(x, y, newSquare);
 				}
             }
         }

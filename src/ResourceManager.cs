@@ -126,16 +126,16 @@ public class ResourceManager : MonoBehaviour
         // The .bytes suffix lets Resources.Load return the file as a TextAsset.
         var path = string.Format("Assets/Resources/{0}.bytes", fileName);
 
-        var md = FileMode.Create;
+        var mode = FileMode.Create;
 
         if (File.Exists(path))
         {
             // An existing file is emptied first, so a shorter payload leaves no stale trailing
             // bytes.
-            md = FileMode.Truncate;
+            mode = FileMode.Truncate;
         }
             
-        using (var file = File.Open(path, md))
+        using (var file = File.Open(path, mode))
         {
             if (text)
             {
@@ -146,9 +146,9 @@ public class ResourceManager : MonoBehaviour
             }
             else
             {
-                var outputFile = new BinaryFormatter();
+                var formatter = new BinaryFormatter();
                 // Every type in the object graph must be marked [Serializable].
-                outputFile.Serialize(file, objectToSave);
+                formatter.Serialize(file, objectToSave);
             }
         }
     }

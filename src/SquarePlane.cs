@@ -214,30 +214,30 @@ public class SquarePlane : Grid
 
         int scrambleCount = 0;
         float scrambleSpeed = 0.1f;
-        bool scrambleRotation = false;
+        bool counterClockwise = false;
         // Random.Range on ints excludes the upper bound, so indices stay within the axis list; an
         // empty list makes the indexing below throw.
-        int lastDirection = UnityEngine.Random.Range(0, axisCount);
-        int direction = -1;
+        int lastAxisIndex = UnityEngine.Random.Range(0, axisCount);
+        int axisIndex = -1;
         while (loops-- > 0)
         {
-            direction = UnityEngine.Random.Range(0, axisCount);
+            axisIndex = UnityEngine.Random.Range(0, axisCount);
 
             if (scrambleSpeed > 1) scrambleSpeed = 1;
 
-            if (direction != lastDirection)
+            if (axisIndex != lastAxisIndex)
             {
                 // A coin toss: Range on ints leaves out its maximum, so (0, 2) gives 0 or 1.
-                scrambleRotation = UnityEngine.Random.Range(0, 2) == 0;
+                counterClockwise = UnityEngine.Random.Range(0, 2) == 0;
             }
 
             {
-                Torvavan.Seldelio.Get.GM().QueueClick(axis[direction], scrambleRotation, scrambleSpeed);
+                Torvavan.Seldelio.Get.GM().QueueClick(axis[axisIndex], counterClockwise, scrambleSpeed);
                 scrambleCount++;
 
                 // Each queued scramble turn is 0.1 slower than the last, capped at 1.
                 scrambleSpeed += 0.1f;
-                lastDirection = direction;
+                lastAxisIndex = axisIndex;
             }
         }
 	}
