@@ -26,8 +26,8 @@ public class Tracker : MonoBehaviour {
     /// <summary>
     /// Value minus goal, kept from the last UpdateText.
     /// </summary>
-    private int _neg = -1;
-    private int _absneg;
+    private int _diff = -1;
+    private int _absDiff;
     public TrackerState State;
 
     private int _min = 0;
@@ -125,7 +125,7 @@ public class Tracker : MonoBehaviour {
             return;
 
         // Negative means the value is below the goal.
-        _neg = this.Value - this.Goal;
+        _diff = this.Value - this.Goal;
 
         if (this.Type == TrackerType.Quick)
         {
@@ -141,20 +141,20 @@ public class Tracker : MonoBehaviour {
                 
                 // Countdown shows the difference from the goal with a leading minus when below it,
                 // e.g. value 50 and goal 125 shows -1:15.
-                if (_neg < 0)
+                if (_diff < 0)
                 {
-                    _absneg = System.Math.Abs(_neg);
+                    _absDiff = System.Math.Abs(_diff);
 
-                    _min = _absneg / 60;
-                    _sec = _absneg % 60;
+                    _min = _absDiff / 60;
+                    _sec = _absDiff % 60;
 
 
                     ValueMesh.text = string.Format("-{0}:{1:00}", _min, _sec);
                 }
                 else
                 {
-                    this._min = _neg / 60;
-                    this._sec = _neg % 60;
+                    this._min = _diff / 60;
+                    this._sec = _diff % 60;
                     this.ValueMesh.text = string.Format("{0}:{1:00}", _min, _sec);
                 }
 
@@ -169,7 +169,7 @@ public class Tracker : MonoBehaviour {
             else
             {
                 // Smart countdown shows the raw difference, which may be negative.
-                ValueMesh.text = string.Format("{0}", _neg);
+                ValueMesh.text = string.Format("{0}", _diff);
             }
         }
 

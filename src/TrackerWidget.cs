@@ -66,9 +66,9 @@ public class TrackerWidget : MonoBehaviour {
     public static readonly Vector3 GoalLocalPos = new Vector3(17.4f, 0, 0);
 
     public bool Enabled;
-    int _neg = -1;
+    int _diff = -1;
 
-    int _absneg, _min, _sec;
+    int _absDiff, _min, _sec;
     int _lastTextLength;
 
     public static readonly Vector3 HiddenScale = new Vector3(0.001f, 0.001f, 1);
@@ -105,26 +105,26 @@ public class TrackerWidget : MonoBehaviour {
 	public void UpdateText() {
         if (Type == TrackerType.None) return;
 
-		// _neg is the distance to the goal: negative while under it, zero on it, positive past it.
+		// _diff is the distance to the goal: negative while under it, zero on it, positive past it.
 		// Click handling and hover colours read it, so it is only current after UpdateText has
 		// run.
-		_neg = Value - Goal;
+		_diff = Value - Goal;
 
 		if (Type == TrackerType.Time) {
 			if (Mode == TrackerMode.CountDown) {
-				// Uses the absolute value because integer division and % keep the sign. With _neg
+				// Uses the absolute value because integer division and % keep the sign. With _diff
 				// = -75 that gives "-1:15"; splitting -75 directly would give -1 and -15.
-				if (_neg < 0) {
-					_absneg = System.Math.Abs(_neg);
-					_min = _absneg / 60;
-					_sec = _absneg % 60;
+				if (_diff < 0) {
+					_absDiff = System.Math.Abs(_diff);
+					_min = _absDiff / 60;
+					_sec = _absDiff % 60;
 					
 					// {1:00} pads seconds to two digits, so 65 seconds shows as "1:05".
 					ValueMesh.text = string.Format ("-{0}:{1:00}", _min, _sec);
 				}
 				else {
-					_min = _neg / 60;
-					_sec = _neg % 60;
+					_min = _diff / 60;
+					_sec = _diff % 60;
 					
 					ValueMesh.text = string.Format ("{0}:{1:00}", _min, _sec);
 				}
@@ -148,7 +148,7 @@ public class TrackerWidget : MonoBehaviour {
 			if (Mode == TrackerMode.CountDown) {
 				// In count-down mode a number tracker shows the raw difference, e.g. Value 7 with
 				// Goal 10 shows "-3".
-				ValueMesh.text = string.Format ("{0}", _neg);
+				ValueMesh.text = string.Format ("{0}", _diff);
 			}
 			else {
 				ValueMesh.text = string.Format ("{0}", Value);
@@ -177,16 +177,16 @@ public class TrackerWidget : MonoBehaviour {
             }
 
             if (State == TrackerState.Contracted && Mode == TrackerMode.CountDown) {
-                // During the last ten steps before the goal (_neg from -9 to 0) the widget pulses
+                // During the last ten steps before the goal (_diff from -9 to 0) the widget pulses
                 // on every tick. The scale is reset to one first so pulses cannot stack.
-                if (_neg > -10 && _neg < 1) {
+                if (_diff > -10 && _diff < 1) {
                     transform.localScale = new Vector3(1, 1, 1);
                     ScaleAnimator.Effect(0.3f, new Vector3(1.1f, 1.1f, 1f), new Easing(Effects.BellCurve));
                 }
 
                 // BreakStar fires once, on the tick where Value reaches Goal exactly. A Value that
                 // jumps past Goal never triggers it.
-                if (_neg == 0) {
+                if (_diff == 0) {
                     BreakStar();
                 }
             }
@@ -691,7 +691,7 @@ public class TrackerWidget : MonoBehaviour {
                 if (Mode == TrackerMode.Hidden) {
                     Inner.ColorAnimator.Play(0.2f, HiddenColor);
                 }
-                else if (_neg < 0) {
+                else if (_diff < 0) {
                     Inner.ColorAnimator.Play(0.2f, NormalColor);
                 }
                 else {
@@ -717,7 +717,7 @@ public class TrackerWidget : MonoBehaviour {
                 // Each click moves to the next mode: Count → CountDown → Hidden → Count. Once at
                 // or past the goal, CountDown is skipped, going Count → Hidden.
                 if (Mode == TrackerMode.Count) {
-                    if (_neg < 0) {
+                    if (_diff < 0) {
                         SetCountDownMode();
                     }
                     else {
