@@ -437,7 +437,7 @@ public class GameManager : MonoBehaviour {
 		// 34. With a multiplier of 2, the radius is 68.
 		float elementScale = 1 * multiplier;
 		float squareScale = 1.05f * multiplier;
-		int radius = (int)(34 * multiplier);
+		int radius = (int)(Get.DEFAULT_RADIUS * multiplier);
 
 		PrefabElement.transform.localScale 	 = new Vector3(elementScale, elementScale, 1);
 		PrefabBoardSquare.transform.localScale 	 = new Vector3(squareScale, squareScale, 1);
