@@ -16,10 +16,10 @@ public class AnchorContainer : AnchorSized
     void Awake()
     {
         // Without a parent container set, registration falls back to the global one returned by
-        // Get.A().
+        // Get.AnchorManager().
         if (Container == null)
         {
-            Container = Get.A();
+            Container = Get.AnchorManager();
         }
 
         Container.RegisterAnchor(this);

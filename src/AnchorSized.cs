@@ -42,7 +42,7 @@ public class AnchorSized : Anchored {
 	private void Awake() {
 		// Falls back to the shared container when none was assigned; registration happens in Awake
 		// so the element exists before any Resize or Reposition.
-		if (Container == null) Container = Seldelio.Get.A();
+		if (Container == null) Container = Seldelio.Get.AnchorManager();
 		Container.RegisterAnchor(this);
 	}
 	

@@ -44,7 +44,7 @@ public class Anchored : MonoBehaviour {
 	public Color DebugColor = Color.yellow;
 
 	private void Awake() {
-		if (Container == null) Container = Seldelio.Get.A();
+		if (Container == null) Container = Seldelio.Get.AnchorManager();
 		Container.RegisterAnchor(this);
 	}
 
@@ -84,7 +84,7 @@ public class Anchored : MonoBehaviour {
 		if (PixleMargin != Vector2.zero) {
 			// Pixel margins are converted to world units by the shared container, not by this
 			// element's Container.
-			reposition += Seldelio.Get.A().GetWorldShiftByPixels(PixleMargin);
+			reposition += Seldelio.Get.AnchorManager().GetWorldShiftByPixels(PixleMargin);
 		}
 		
 		return reposition;

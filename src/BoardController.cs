@@ -51,7 +51,7 @@ public class BoardController : MonoBehaviour
         NormalScale = normalScale;
         // The panorama scale shrinks the board so 68 units of height stay free; for a height of
         // 680 it is 0.9 of NormalScale.
-        PanoramaScale = (Seldelio.Get.A().Size.y - 68f)/Seldelio.Get.A().Size.y*NormalScale;
+        PanoramaScale = (Seldelio.Get.AnchorManager().Size.y - 68f)/Seldelio.Get.AnchorManager().Size.y*NormalScale;
         PauseScale = PanoramaScale*0.8f;
 
         // Hide all

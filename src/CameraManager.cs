@@ -358,8 +358,8 @@ public class CameraManager : MonoBehaviour
 		Camera.main.orthographicSize = OriginalSize/zoom;
 		if (AutoAdjustAnchorManager)
 		{
-			Torvavan.Seldelio.Get.A().Resize();
-			Torvavan.Seldelio.Get.A().Reposition();
+			Torvavan.Seldelio.Get.AnchorManager().Resize();
+			Torvavan.Seldelio.Get.AnchorManager().Reposition();
 		}
 	}
 

@@ -10,8 +10,8 @@ public class Cursor : MonoBehaviour
 
 	void Start()
 	{
-		NW = Get.A().GetAnchor(AnchorManager.Anchor.NW);
-		SE = Get.A().GetAnchor(AnchorManager.Anchor.SE);
+		NW = Get.AnchorManager().GetAnchor(AnchorManager.Anchor.NW);
+		SE = Get.AnchorManager().GetAnchor(AnchorManager.Anchor.SE);
 	}
 	
 	void Update()
@@ -21,8 +21,8 @@ public class Cursor : MonoBehaviour
 		transform.Translate(new Vector3(Input.GetAxis("Horizontal") * Time.deltaTime * Speed,
 		                                 Input.GetAxis("Vertical") * Time.deltaTime * Speed, 0f));
 		// Corners are read again each frame because they change when the camera zooms.
-		NW = Get.A().GetAnchor(AnchorManager.Anchor.NW);
-		SE = Get.A().GetAnchor(AnchorManager.Anchor.SE);
+		NW = Get.AnchorManager().GetAnchor(AnchorManager.Anchor.NW);
+		SE = Get.AnchorManager().GetAnchor(AnchorManager.Anchor.SE);
 		
 		if (transform.position.x < NW.x)
 		{

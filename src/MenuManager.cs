@@ -216,7 +216,7 @@ public class MenuManager : MonoBehaviour
         float time = instant ? 0 : 0.6f;
         this.TempDisableMainMenu(time);
         GameObject menu = GameObject.Find("main_menu_container");
-        Vector3 reposition = Torvavan.Seldelio.Get.A().GetAnchor(AnchorManager.Anchor.W);
+        Vector3 reposition = Torvavan.Seldelio.Get.AnchorManager().GetAnchor(AnchorManager.Anchor.W);
         // Subtracting half the container width from the west anchor moves the menu fully off the
         // left edge of the screen.
         reposition.x -= menu.GetComponent<AnchorContainer>().Size.x / 2;
@@ -226,7 +226,7 @@ public class MenuManager : MonoBehaviour
     {
         float time = instant ? 0 : 0.6f;
         this.TempDisableMainMenu(time);
-        Vector3 reposition = Torvavan.Seldelio.Get.A().GetAnchor(AnchorManager.Anchor.MiddleCenter);
+        Vector3 reposition = Torvavan.Seldelio.Get.AnchorManager().GetAnchor(AnchorManager.Anchor.MiddleCenter);
         this.MainMenuPositionAnimator.Play(time, reposition);
     }
 

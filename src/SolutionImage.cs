@@ -34,8 +34,8 @@ public class SolutionImage : MonoBehaviour
 			{
 				_inPosition = OutPosition;
 				
-				// X is 440 past Get.A()'s x, so 100 gives 540.
-				_inPosition.x = Get.A().transform.position.x + 440;
+				// X is 440 past Get.AnchorManager()'s x, so 100 gives 540.
+				_inPosition.x = Get.AnchorManager().transform.position.x + 440;
 			}
 			
 			return _inPosition;

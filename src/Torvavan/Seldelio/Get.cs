@@ -155,7 +155,7 @@ namespace Torvavan.Seldelio {
 			return _gameManager;
 		}
 
-		public static AnchorManager A() {
+		public static AnchorManager AnchorManager() {
 			// Like the other Find-based lookups here, throws a NullReferenceException when the
 			// named object is absent.
 			if (_anchorman == null) {
